@@ -1,0 +1,10 @@
+using UnityEngine;
+using uScript;
+
+
+public class InstPCR : MonoBehaviour
+{
+    public InstPCR()
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System;
+using LangZone;
+
+[Serializable]
+public class Prize {
+	public int idid;
+	public int cost_scores;
+	public string name;
+	public string path;
+	public int ccount;
+}
