@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using P31RestKit;
 using LangZone;
 
 public class PrizeManager : MonoBehaviour {
