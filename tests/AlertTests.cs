@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class AlertTests : Scene
+{
+    private static Dictionary<int, Prize> TwoStairs()
+    {
+        return new Dictionary<int, Prize> {
+            { 0, new Prize { idid = 1, cost_scores = 100, path = "p1", ccount = 5 } },
+            { 1, new Prize { idid = 2, cost_scores = 300, path = "p2", ccount = 7 } },
+        };
+    }
+
+    // What a new process has before it loads anything.
+    private static void FreshProcess()
+    {
+        AlertAlert.idid = -1;
+        AlertAlert.name = string.Empty;
+        AlertAlert.stairs = null;
+        AlertAlert.time_end = -1;
+        AlertAlert.scores = 0;
+    }
+
+    private static int Raised(Action act)
+    {
+        int raised = 0;
+        AlertController.loadAlertFromServer handler = (alert, scores) => raised++;
+        AlertController.onLoadAlertFromServer += handler;
+        try { act(); } finally { AlertController.onLoadAlertFromServer -= handler; }
+        return raised;
+    }
+
+    [Fact]
+    public void TimedEventIsKeptAcrossStarts()
+    {
+        Assert.Equal(1, Raised(AlertController.initInit));
+
+        AlertController.getAlertById(1, "3600", TwoStairs());
+        Assert.Equal("Ant Bear", AlertAlert.name);
+        Assert.Equal("Protect the convoy until it reaches the gate", AlertAlert.description);
+        Assert.Equal("Captain", AlertAlert.stairs[1].name);
+        Assert.True(File.Exists(Path.Combine(SaveFolder, "acf545.dat")));
+
+        FreshProcess();
+        Assert.Equal(0, Raised(AlertController.initInit));
+        Assert.Equal(1, AlertAlert.idid);
+        Assert.Equal("p2", AlertAlert.stairs[1].path);
+        Assert.InRange(AlertController.getAlertTimeToEnd(), 3598, 3600);
+
+        // Exactly at the end counts as ended, and a broken save counts as none.
+        AlertController.getAlertById(2, "0", TwoStairs());
+        FreshProcess();
+        Assert.Equal(1, Raised(AlertController.initInit));
+        File.WriteAllBytes(Path.Combine(SaveFolder, "acf545.dat"), new byte[] { 1, 2 });
+        Assert.Equal(1, Raised(AlertController.initInit));
+    }
+
+    [Fact]
+    public void ScoresGrantOneStairAtATimeOrGoToListeners()
+    {
+        AlertController.getAlertById(1, "3600", TwoStairs());
+        AlertController.addScores(350);
+        FreshProcess();
+        AlertManager.LoadAlert();
+        Assert.Equal(350, AlertAlert.scores);
+
+        AlertController.sendScores();
+        Assert.Equal(0, AlertAlert.prev_index_stair);
+        Assert.Equal(1, AlertAlert.numnum);
+        AlertController.sendScores();
+        AlertController.sendScores();
+        Assert.Equal(1, AlertAlert.prev_index_stair);
+        FreshProcess();
+        AlertManager.LoadAlert();
+        Assert.Equal(2, AlertAlert.numnum);
+
+        // Past the last stair nothing more is granted.
+        int id, count;
+        Assert.False(AlertManager.isSendPrize(out id, out count));
+
+        AlertManager.reloadAlert();
+        Assert.Equal(-1, AlertAlert.prev_index_stair);
+        Assert.Empty(AlertAlert.stairs);
+        Assert.False(AlertManager.isSendPrize());
+    }
+
+    [Fact]
+    public void OnlineSettingHandsScoresToListeners()
+    {
+        PlayerPrefs.SetInt("IS_AL_ONL", 1);
+        AlertController.getAlertById(2, "60", TwoStairs());
+        AlertController.addScores(120);
+        List<string> sent = new List<string>();
+        AlertController.sendAlertScores handler = (alert, scores, prize) => sent.Add(alert + "/" + scores + "/" + prize);
+        AlertController.onSendAlertScores += handler;
+        try { AlertController.sendScores(); } finally { AlertController.onSendAlertScores -= handler; }
+        Assert.Equal(new[] { "2/120/True" }, sent);
+        Assert.Equal(-1, AlertAlert.prev_index_stair);
+    }
+
+    [Fact]
+    public void DebugPanelButtonsWork()
+    {
+        new GameObject("Alert").AddComponent<AlertController>();
+        AlertController.getAlertById(1, "600", TwoStairs());
+        StringWriter log = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(log);
+        try
+        {
+            foreach (string button in new[] { "Add50Scores", "Add50Scores", "SendScores", "GetTime", "ShowAlert", "LoadAlert", "InitAlert", "SendScores 1220", "ReloadAlert" })
+            {
+                EngineHost.PressButton(button);
+                EngineHost.RunFrame(0.1f);
+            }
+        }
+        finally { Console.SetOut(console); }
+        string text = log.ToString();
+        Assert.Contains("ADD PRZ: id:: 1 ccount:: 5", text);
+        Assert.Contains("GetTime: 59", text);
+        Assert.Contains("scores: 100 relat seconds:", text);
+        Assert.Contains("prevStairs: 0", text);
+        Assert.Equal(-1, AlertAlert.idid);
+    }
+
+    [Fact]
+    public void SaveFormatKeepsNullsApartFromEmpties()
+    {
+        foreach (Dictionary<int, Prize> stairs in new[] { null, new Dictionary<int, Prize>(), new Dictionary<int, Prize> { { 0, null } } })
+        {
+            AlertAlert.stairs = stairs;
+            AlertAlert.name = null;
+            AlertAlert.description = string.Empty;
+            MemoryStream data = new MemoryStream();
+            SerializeAlert saved = new SerializeAlert();
+            saved.getFromStatic();
+            saved.writeTo(new BinaryWriter(data));
+            AlertAlert.stairs = TwoStairs();
+            AlertAlert.name = "x";
+            data.Position = 0;
+            SerializeAlert loaded = new SerializeAlert();
+            loaded.readFrom(new BinaryReader(data));
+            loaded.setToStatic();
+            Assert.Null(AlertAlert.name);
+            Assert.Equal(string.Empty, AlertAlert.description);
+            if (stairs == null) Assert.Null(AlertAlert.stairs);
+            else Assert.Equal(stairs.Count, AlertAlert.stairs.Count);
+        }
+        Assert.Null(AlertAlert.stairs[0]);
+    }
+}
