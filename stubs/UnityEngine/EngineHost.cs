@@ -119,8 +119,15 @@ namespace UnityEngine
         internal static void MakeAsset(GameObject go)
         {
             go.isAsset = true;
-            scene.Remove(go);
+            RemoveRef(scene, go);
             foreach (Transform c in go.transform.children) MakeAsset(c.gameObject);
+        }
+
+        // Lists of engine objects are searched by reference: a destroyed object equals null.
+        internal static void RemoveRef<T>(List<T> list, T item) where T : class
+        {
+            int i = list.FindIndex(x => ReferenceEquals(x, item));
+            if (i >= 0) list.RemoveAt(i);
         }
 
         internal static IEnumerable<Component> Tree(GameObject go)
@@ -204,7 +211,7 @@ namespace UnityEngine
         internal static void StopCoroutines(Behaviour owner, Predicate<Coroutine> which)
         {
             foreach (Coroutine c in coroutines.ToArray())
-                if (c.owner == owner && (which == null || which(c))) { coroutines.Remove(c); c.done = true; }
+                if (ReferenceEquals(c.owner, owner) && (which == null || which(c))) { coroutines.Remove(c); c.done = true; }
         }
 
         internal static void QueueDestroy(Object obj, float delay)
@@ -220,8 +227,8 @@ namespace UnityEngine
             {
                 foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
                 foreach (Component c in go.components.ToArray()) DestroyNow(c);
-                if (go.transform.parentValue != null) go.transform.parentValue.children.Remove(go.transform);
-                scene.Remove(go);
+                if (go.transform.parentValue != null) RemoveRef(go.transform.parentValue.children, go.transform);
+                RemoveRef(scene, go);
                 go.destroyed = true;
             }
             else if (obj is Component c)
@@ -233,7 +240,7 @@ namespace UnityEngine
                     StopCoroutines(b, null);
                 }
                 c.destroyed = true;
-                if (!(c is Transform)) c.gameObject.components.Remove(c);
+                if (!(c is Transform)) RemoveRef(c.gameObject.components, c);
             }
             else
             {

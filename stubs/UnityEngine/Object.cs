@@ -85,7 +85,7 @@ namespace UnityEngine
 
         private static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<KeyValuePair<Component, Component>> pairs)
         {
-            GameObject dst = new GameObject(src.name, false);
+            GameObject dst = new GameObject(src.name);
             dst.activeSelfValue = src.activeSelfValue;
             dst.tag = src.tag;
             dst.layer = src.layer;
@@ -207,7 +207,7 @@ namespace UnityEngine
             else
             {
                 foreach (Component c in EngineHost.Tree(this))
-                    if (c is Behaviour b && !before.Contains(b)) EngineHost.Awaken(b);
+                    if (c is Behaviour b && !before.Exists(x => ReferenceEquals(x, b))) EngineHost.Awaken(b);
             }
         }
 
@@ -366,7 +366,7 @@ namespace UnityEngine
         {
             Vector3 pos = position;
             Quaternion rot = rotation;
-            if (parentValue != null) parentValue.children.Remove(this);
+            if (parentValue != null) EngineHost.RemoveRef(parentValue.children, this);
             parentValue = p;
             if (p != null)
             {
