@@ -57,26 +57,26 @@ namespace UnityEngine
                 if (b.isActiveAndEnabled && !b.started)
                 {
                     b.started = true;
-                    if (Call(b, "Start") is IEnumerator routine && b is MonoBehaviour m) StartCoroutine(m, routine, null);
+                    if (Callback(b, "Start") is IEnumerator routine && b is MonoBehaviour m) StartCoroutine(m, routine, null);
                 }
             }
             foreach (Behaviour b in live)
-                if (b.isActiveAndEnabled && b.started) Call(b, "Update");
+                if (b.isActiveAndEnabled && b.started) Callback(b, "Update");
             foreach (Coroutine c in coroutines.ToArray())
             {
                 if (c.lastFrame == Time.frameCount) continue;
                 if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { coroutines.Remove(c); continue; }
-                if (!c.Step()) coroutines.Remove(c);
+                if (!Callback(c)) coroutines.Remove(c);
             }
             foreach (Behaviour b in live)
-                if (b.isActiveAndEnabled && b.started) Call(b, "LateUpdate");
+                if (b.isActiveAndEnabled && b.started) Callback(b, "LateUpdate");
             pressedNow.Clear();
             pressedNow.UnionWith(pressed);
             pressed.Clear();
             foreach (Behaviour b in live)
-                if (b.isActiveAndEnabled) Call(b, "OnGUI");
+                if (b.isActiveAndEnabled) Callback(b, "OnGUI");
             foreach (Behaviour b in live)
-                if (!b.destroyed && b.gameObject.activeInHierarchy) Call(b, "OnDrawGizmos");
+                if (!b.destroyed && b.gameObject.activeInHierarchy) Callback(b, "OnDrawGizmos");
             pressedNow.Clear();
             inFrame = false;
             if (pendingLevel != null) LoadLevelNow();
@@ -86,6 +86,19 @@ namespace UnityEngine
                 destroys.Remove(d);
                 DestroyNow(d.Key);
             }
+        }
+
+        // As in Unity, an exception in a callback is logged and the frame goes on.
+        private static object Callback(Behaviour b, string name)
+        {
+            try { return Call(b, name); }
+            catch (Exception e) { Debug.LogError(e); return null; }
+        }
+
+        private static bool Callback(Coroutine c)
+        {
+            try { return c.Step(); }
+            catch (Exception e) { Debug.LogError(e); return false; }
         }
 
         /// <summary>Runs frames of the given step until that many seconds have passed.</summary>
