@@ -72,11 +72,8 @@ public class FPSCounter : MonoBehaviour {
     }
 
     void OnGUI() {
-        // Prevents a division by zero before the first sample; the first sample then brings
-        // counter to 2, so the average uses a count one higher than the number of samples.
-        if (counter == 0) {
-            counter = 1;
-        }
-        GUI.Label(my_rect, "fps2: " + FramesPerSec + ",  average fps:  " + sum_fps / counter + " min fps:  " + min_fps + " max fps: " + max_fps);
+        // Divides by one before the first sample to prevent a division by zero; counter itself
+        // stays the number of samples taken.
+        GUI.Label(my_rect, "fps2: " + FramesPerSec + ",  average fps:  " + sum_fps / Mathf.Max(counter, 1) + " min fps:  " + min_fps + " max fps: " + max_fps);
     }
 }

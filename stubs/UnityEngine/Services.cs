@@ -100,7 +100,7 @@ namespace UnityEngine
 
     public class GUILayoutOption { }
 
-    public static class GUILayout
+    public static partial class GUILayout
     {
         /// <summary>True once in the frame after the host pressed the button with this label.</summary>
         public static bool Button(string text, params GUILayoutOption[] options)
