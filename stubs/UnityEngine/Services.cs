@@ -90,7 +90,7 @@ namespace UnityEngine
         public static void Save() { }
     }
 
-    public static class Resources
+    public static partial class Resources
     {
         public static Object Load(string path)
         {
