@@ -69,7 +69,7 @@ public class InstLD : MonoBehaviour
     private void loadDanFromServer()
     {
 
-        string url = "http://203.0.113.10/nn/zld.php";
+        string url = serverConnector.serverUrl + "zld.php";
         Debug.Log("SENDSERVER");
         WWWForm form = new WWWForm();
         form.AddField("ha", "kv890");
@@ -279,7 +279,7 @@ public class InstLD : MonoBehaviour
         if (answer.Equals(SCRS_FROM_SERVER_SUCC_VAL))
         {
 
-            string url = "http://203.0.113.10/nn/zld.php";
+            string url = serverConnector.serverUrl + "zld.php";
             WWWForm form = new WWWForm();
             form.AddField("ha", "kv290");
 
@@ -321,7 +321,7 @@ public class InstLD : MonoBehaviour
     {
 
         Debug.Log("  r - "+rank+ "  ddate - "+ ddate +"  i10 - "+is_only_top10);
-        string url = "http://203.0.113.10/nn/zld.php";
+        string url = serverConnector.serverUrl + "zld.php";
 
         if (!ddate.Equals(String.Empty))
         {
@@ -588,7 +588,7 @@ public class InstLD : MonoBehaviour
         LDController.addPrizes(prize_id,ccount,rank, listT10Players,ddate);
         LDManager.SaveLD();
 
-        string url = "http://203.0.113.10/nn/zld.php";
+        string url = serverConnector.serverUrl + "zld.php";
         WWWForm form = new WWWForm();
         form.AddField("ha", "kv792");
 

@@ -84,7 +84,7 @@ public class InstStat : MonoBehaviour
     private void sendStatToServ( string user_name,string type_user)
     {
 
-        string url = "http://203.0.113.10/nn/zindexjson19.php";
+        string url = serverConnector.serverUrl + "zindexjson19.php";
         int is_reg_val = isRegValFromFileFree() ? 1 : 0;
         int today_val = isToDayValFromFileFree() ? 1 : 0;
         WWWForm form = new WWWForm();
@@ -195,7 +195,7 @@ public class InstStat : MonoBehaviour
     private void sendTest()
     {
 
-        string url = "http://203.0.113.10/nn/test.php";
+        string url = serverConnector.serverUrl + "test.php";
         WWWForm form = new WWWForm();
         SerializeLD wto_s = LDManager.getLDLDToJson();
         String ttwo_s = string.Empty;

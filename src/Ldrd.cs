@@ -61,7 +61,7 @@ public class Ldrd : MonoBehaviour {
 	
 	void sendToServToGetUPSO(int scores, bool is_false)
 	{
-		String urlJsonServ1 = "http://203.0.113.10/nn/zindexjson19.php";
+		String urlJsonServ1 = serverConnector.serverUrl + "zindexjson19.php";
 		WWWForm form1 = new WWWForm();
 		form1.AddField("ha", "ACCESS_KEY_PLACEHOLDER");
 		string hsh1 = string.Empty;
@@ -93,7 +93,7 @@ public class Ldrd : MonoBehaviour {
 	
 	void sendToServToGetUP(int scores, bool is_false)
 	{
-		String urlJsonServ1 = "http://203.0.113.10/nn/zindexjson19.php";
+		String urlJsonServ1 = serverConnector.serverUrl + "zindexjson19.php";
 		WWWForm form1 = new WWWForm();
 		form1.AddField("ha", "ACCESS_KEY_PLACEHOLDER");
 		string hsh1 = string.Empty;
@@ -125,7 +125,7 @@ public class Ldrd : MonoBehaviour {
 	
 	void loadReadOnlyFromServer(int scores)
 	{
-		string url = "http://203.0.113.10/nn/onlyrdsconnect.php";
+		string url = serverConnector.serverUrl + "onlyrdsconnect.php";
 		Debug.Log ("BBBBBB="+scores);
 		
 		if (LoginMailManager.is_auto_login_comp == 1)
@@ -169,7 +169,7 @@ public class Ldrd : MonoBehaviour {
 		is_false=(scores == 0)?true:is_false;
 		string hackBlat= (is_false)  ? "y"  : "n";
 		
-		string url = "http://203.0.113.10/nn/onlysvrdsconnect.php";
+		string url = serverConnector.serverUrl + "onlysvrdsconnect.php";
 		Debug.Log ("isFalse: "+is_false);
 		int sc_d=scores;
 		string kPass=string.Empty;
@@ -230,7 +230,7 @@ public class Ldrd : MonoBehaviour {
 		is_false=(scores == 0)?true:is_false;
 		string hackBlat= (is_false)  ? "y"  : "n";
 		
-		string url = "http://203.0.113.10/nn/rdsconnect.php";
+		string url = serverConnector.serverUrl + "rdsconnect.php";
 		Debug.Log ("isFalse: "+is_false);
 		int sc_d=scores;
 		string kPass=string.Empty;
