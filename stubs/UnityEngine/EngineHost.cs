@@ -57,26 +57,26 @@ namespace UnityEngine
                 if (b.isActiveAndEnabled && !b.started)
                 {
                     b.started = true;
-                    if (Call(b, "Start") is IEnumerator routine && b is MonoBehaviour m) StartCoroutine(m, routine, null);
+                    if (Callback(b, "Start") is IEnumerator routine && b is MonoBehaviour m) StartCoroutine(m, routine, null);
                 }
             }
             foreach (Behaviour b in live)
-                if (b.isActiveAndEnabled && b.started) Call(b, "Update");
+                if (b.isActiveAndEnabled && b.started) Callback(b, "Update");
             foreach (Coroutine c in coroutines.ToArray())
             {
                 if (c.lastFrame == Time.frameCount) continue;
                 if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { coroutines.Remove(c); continue; }
-                if (!c.Step()) coroutines.Remove(c);
+                if (!Callback(c)) coroutines.Remove(c);
             }
             foreach (Behaviour b in live)
-                if (b.isActiveAndEnabled && b.started) Call(b, "LateUpdate");
+                if (b.isActiveAndEnabled && b.started) Callback(b, "LateUpdate");
             pressedNow.Clear();
             pressedNow.UnionWith(pressed);
             pressed.Clear();
             foreach (Behaviour b in live)
-                if (b.isActiveAndEnabled) Call(b, "OnGUI");
+                if (b.isActiveAndEnabled) Callback(b, "OnGUI");
             foreach (Behaviour b in live)
-                if (!b.destroyed && b.gameObject.activeInHierarchy) Call(b, "OnDrawGizmos");
+                if (!b.destroyed && b.gameObject.activeInHierarchy) Callback(b, "OnDrawGizmos");
             pressedNow.Clear();
             inFrame = false;
             if (pendingLevel != null) LoadLevelNow();
@@ -86,6 +86,19 @@ namespace UnityEngine
                 destroys.Remove(d);
                 DestroyNow(d.Key);
             }
+        }
+
+        // As in Unity, an exception in a callback is logged and the frame goes on.
+        private static object Callback(Behaviour b, string name)
+        {
+            try { return Call(b, name); }
+            catch (Exception e) { Debug.LogError(e); return null; }
+        }
+
+        private static bool Callback(Coroutine c)
+        {
+            try { return c.Step(); }
+            catch (Exception e) { Debug.LogError(e); return false; }
         }
 
         /// <summary>Runs frames of the given step until that many seconds have passed.</summary>
@@ -119,8 +132,15 @@ namespace UnityEngine
         internal static void MakeAsset(GameObject go)
         {
             go.isAsset = true;
-            scene.Remove(go);
+            RemoveRef(scene, go);
             foreach (Transform c in go.transform.children) MakeAsset(c.gameObject);
+        }
+
+        // Lists of engine objects are searched by reference: a destroyed object equals null.
+        internal static void RemoveRef<T>(List<T> list, T item) where T : class
+        {
+            int i = list.FindIndex(x => ReferenceEquals(x, item));
+            if (i >= 0) list.RemoveAt(i);
         }
 
         internal static IEnumerable<Component> Tree(GameObject go)
@@ -204,7 +224,7 @@ namespace UnityEngine
         internal static void StopCoroutines(Behaviour owner, Predicate<Coroutine> which)
         {
             foreach (Coroutine c in coroutines.ToArray())
-                if (c.owner == owner && (which == null || which(c))) { coroutines.Remove(c); c.done = true; }
+                if (ReferenceEquals(c.owner, owner) && (which == null || which(c))) { coroutines.Remove(c); c.done = true; }
         }
 
         internal static void QueueDestroy(Object obj, float delay)
@@ -220,8 +240,8 @@ namespace UnityEngine
             {
                 foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
                 foreach (Component c in go.components.ToArray()) DestroyNow(c);
-                if (go.transform.parentValue != null) go.transform.parentValue.children.Remove(go.transform);
-                scene.Remove(go);
+                if (go.transform.parentValue != null) RemoveRef(go.transform.parentValue.children, go.transform);
+                RemoveRef(scene, go);
                 go.destroyed = true;
             }
             else if (obj is Component c)
@@ -233,7 +253,7 @@ namespace UnityEngine
                     StopCoroutines(b, null);
                 }
                 c.destroyed = true;
-                if (!(c is Transform)) c.gameObject.components.Remove(c);
+                if (!(c is Transform)) RemoveRef(c.gameObject.components, c);
             }
             else
             {
