@@ -46,7 +46,6 @@ public class OnlineTests : Scene, IDisposable
         Ldrd.onsendTopScoresResponseSuccess -= OnBoard;
         Ldrd.onsendTopScoresResponseFailed -= OnFailed;
         server.Stop();
-        Environment.SetEnvironmentVariable("GAME_SERVER", null);
     }
 
     void OnPrize(int id, int count, int rank, List<LdData.Player> players, string dd) { prizes.Add(new object[] { id, count, rank, players, dd }); }
