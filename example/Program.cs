@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
 using UnityEngine;
 
 /// <summary>
@@ -7,6 +9,12 @@ using UnityEngine;
 /// panel, runs frames, and presses the panel's buttons named on the command line, in order.
 /// When the game asks for an event, it is handed one as the game server would: event 1, an
 /// hour long, with two prize stairs.
+/// With "menu" first, it also plays the main menu scene (MainMenuScene): the later names that are
+/// MainGUI's buttons (Lab, Tech, ShowSettings, ShowHungar, GoSurvival, EnegryButton, ShowIAP_Coins,
+/// ShowIAP_Crystal, ShowIAP_Chest, ShowIAP_Restore, RankButton, ScoreBtn) are pressed on it,
+/// "MainMenu" loads the menu's level (its alert panel and online objects built anew), "Board N" sends
+/// the score N to today's board and asks for the day's prize, and after each the menu's
+/// state is printed.
 /// </summary>
 public static class Program
 {
@@ -16,14 +24,20 @@ public static class Program
             { 0, new Prize { idid = 1, cost_scores = 100, path = "Prizes/1", ccount = 5 } },
             { 1, new Prize { idid = 2, cost_scores = 300, path = "Prizes/2", ccount = 1 } },
         });
-        GameObject panel = new GameObject("Alert");
-        panel.AddComponent<AlertController>();
+        Action alertPanel = () => new GameObject("Alert").AddComponent<AlertController>();
+        MainGUI menu = args.Length > 0 && args[0] == "menu" ? MainMenuScene.Build(alertPanel) : null;
+        if (!menu) alertPanel();
         EngineHost.RunFrame(0.1f);
-        foreach (string button in args)
+        if (menu) Console.WriteLine(MainMenuScene.Show(menu));
+        foreach (string button in menu ? args.Skip(1) : args)
         {
             Console.WriteLine("> " + button);
-            EngineHost.PressButton(button);
-            EngineHost.RunFrame(0.1f);
+            if (button == "MainMenu") Application.LoadLevel(button);
+            else if (menu && button.StartsWith("Board ")) MainMenuScene.Board(int.Parse(button.Substring(6)));
+            else if (menu && typeof(MainGUI).GetMethod(button, Type.EmptyTypes) != null) menu.SendMessage(button);
+            else EngineHost.PressButton(button);
+            for (int i = 0; i < (menu ? 15 : 1); i++) { EngineHost.RunFrame(0.1f); Thread.Sleep(menu ? 20 : 0); }
+            if (menu) Console.WriteLine(MainMenuScene.Show(menu));
         }
         return 0;
     }

@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.SocialPlatforms;
-using GooglePlayGames.BasicApi;
-using GooglePlayGames;
-using UnityEngine.SocialPlatforms.GameCenter;
 using System;
 using System.Collections.Generic;
 
@@ -121,7 +118,7 @@ public class MainGUI : MonoBehaviour {
     private void StartSale(int v) {
         // When this ship status is not NonActive, any running sale is ended and its timer cleared
         // instead of starting one.
-        if (GameEnvironment.HShipStatus[2]!=HShipStatus.NonActive) {
+        if (GameEnvironment.HShipStatus[2]!=HangarShipStatus.NonActive) {
             int i = PlayerPrefs.GetInt("CurrentSale", 0);
             PlayerPrefs.SetInt("CurrentSale", 0);
             PlayerPrefs.SetString("IapSale" + i.ToString(), "End");

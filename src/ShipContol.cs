@@ -6,6 +6,8 @@ using UnityEngine;
 public class ShipContol : MonoBehaviour
 {
 	public static ShipContol Instance;
+	// The ship's picture in the menus.
+	public Sprite MainPic;
 
 	void Awake()
 	{

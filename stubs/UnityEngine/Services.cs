@@ -7,14 +7,14 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public static class Debug
+    public static partial class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
     }
 
-    public static class Application
+    public static partial class Application
     {
         public static string loadedLevelName { get; internal set; } = string.Empty;
         public static int loadedLevel { get; internal set; }

@@ -1,0 +1,23 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// When the shop's free offer may show again: Delay seconds after the last one, whose time is kept
+/// across starts.
+/// </summary>
+public class AdsTimeLine {
+    public const int Delay = 4 * 60 * 60;
+
+    public static void Showed() {
+        PlayerPrefs.SetString("AdsLastShow", DateTime.Now.Ticks.ToString());
+    }
+
+    /// <summary>
+    /// Seconds until the next offer, 0 or less when it may show now.
+    /// </summary>
+    public static int NextShowTime() {
+        long last;
+        if (!long.TryParse(PlayerPrefs.GetString("AdsLastShow", "0"), out last) || last == 0) return 0;
+        return Delay - (int)new TimeSpan(DateTime.Now.Ticks - last).TotalSeconds;
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Where a shop was opened from.
+/// </summary>
+public enum CrystalShopOpen {
+    Direct,
+    FinalEnergyLow
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The technical panel of the main menu, opened by activating its object.
+/// </summary>
+public class UI_TechPanel : MonoBehaviour {
+}
