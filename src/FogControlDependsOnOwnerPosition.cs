@@ -1,17 +1,8 @@
 using System;
 using UnityEngine;
 using Object=UnityEngine.Object;
-using Slider=UnityEngine.UI.Slider;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
-using UnityEngine.Events;
-using UnityEngine.Purchasing;
-using P31.ActionKit;
-using P31;
 using UnityEngine.Advertisements;
-using UnityEngine.Purchasing.Security;
-using FyberPlugin;
 
 
 

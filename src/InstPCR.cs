@@ -1,5 +1,4 @@
 using UnityEngine;
-using uScript;
 
 
 public class InstPCR : MonoBehaviour

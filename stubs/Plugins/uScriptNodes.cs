@@ -1,0 +1,187 @@
+// Stand-in for the uScript plug-in's stock nodes that the game's graphs call: delay, colour and
+// float interpolation, fog colour, float set/subtract and float compare. Each does the node's work
+// when its input is called and shows the result on its output sockets.
+using System;
+using UnityEngine;
+
+// Fires Immediate when In is called and AfterDelay once Duration seconds of scaled time (or one
+// frame, with SingleFrame) have passed, counted by the graph calling DrivenDelay each frame.
+public class uScriptAct_Delay : uScriptLogic
+{
+   private float m_TimeLeft;
+   private bool m_SingleFrame;
+   private bool m_Waiting;
+
+   public bool Immediate { get; private set; }
+   public bool AfterDelay { get; private set; }
+
+   public void In(float Duration, bool SingleFrame)
+   {
+      m_TimeLeft = Duration;
+      m_SingleFrame = SingleFrame;
+      m_Waiting = true;
+      Immediate = true;
+      AfterDelay = false;
+   }
+
+   public void Stop(float Duration, bool SingleFrame)
+   {
+      m_Waiting = false;
+      Immediate = false;
+      AfterDelay = false;
+   }
+
+   // Counts one frame; true while the delay is pending and on the frame it fires.
+   public bool DrivenDelay()
+   {
+      Immediate = false;
+      AfterDelay = false;
+      if (!m_Waiting) return false;
+      m_TimeLeft -= Time.deltaTime;
+      if (m_SingleFrame || m_TimeLeft <= 0)
+      {
+         m_Waiting = false;
+         AfterDelay = true;
+      }
+      return true;
+   }
+}
+
+// Eases a colour from startValue to endValue over time seconds (smooth or linear).
+public class uScriptAct_InterpolateColorLinearSmooth : uScriptLogic
+{
+   private readonly uScript_Lerper m_Lerper = new uScript_Lerper();
+   private Color m_Start, m_End;
+
+   public bool Interpolating { get { return m_Lerper.Interpolating; } }
+   public bool Finished { get { return m_Lerper.Finished; } }
+
+   public void Begin(Color startValue, Color endValue, float time, uScript_Lerper.LoopType loopType, float loopDelay, bool smooth, int loopCount, out Color currentValue)
+   {
+      m_Start = startValue;
+      m_End = endValue;
+      m_Lerper.Begin(time, loopType, loopDelay, smooth, loopCount);
+      currentValue = Current();
+   }
+
+   public void Stop(Color startValue, Color endValue, float time, uScript_Lerper.LoopType loopType, float loopDelay, bool smooth, int loopCount, out Color currentValue)
+   {
+      m_Lerper.Stop();
+      currentValue = Current();
+   }
+
+   public void Resume(Color startValue, Color endValue, float time, uScript_Lerper.LoopType loopType, float loopDelay, bool smooth, int loopCount, out Color currentValue)
+   {
+      m_Lerper.Resume();
+      currentValue = Current();
+   }
+
+   public bool Driven(out Color currentValue)
+   {
+      bool driven = m_Lerper.Drive();
+      currentValue = Current();
+      return driven;
+   }
+
+   private Color Current()
+   {
+      return Color.Lerp(m_Start, m_End, m_Lerper.Fraction);
+   }
+}
+
+// Eases a float from startValue to endValue over time seconds (smooth or linear).
+public class uScriptAct_InterpolateFloatLinearSmooth : uScriptLogic
+{
+   private readonly uScript_Lerper m_Lerper = new uScript_Lerper();
+   private float m_Start, m_End;
+
+   public bool Interpolating { get { return m_Lerper.Interpolating; } }
+   public bool Finished { get { return m_Lerper.Finished; } }
+
+   public void Begin(float startValue, float endValue, float time, uScript_Lerper.LoopType loopType, float loopDelay, bool smooth, int loopCount, out float currentValue)
+   {
+      m_Start = startValue;
+      m_End = endValue;
+      m_Lerper.Begin(time, loopType, loopDelay, smooth, loopCount);
+      currentValue = Current();
+   }
+
+   public void Stop(float startValue, float endValue, float time, uScript_Lerper.LoopType loopType, float loopDelay, bool smooth, int loopCount, out float currentValue)
+   {
+      m_Lerper.Stop();
+      currentValue = Current();
+   }
+
+   public void Resume(float startValue, float endValue, float time, uScript_Lerper.LoopType loopType, float loopDelay, bool smooth, int loopCount, out float currentValue)
+   {
+      m_Lerper.Resume();
+      currentValue = Current();
+   }
+
+   public bool Driven(out float currentValue)
+   {
+      bool driven = m_Lerper.Drive();
+      currentValue = Current();
+      return driven;
+   }
+
+   private float Current()
+   {
+      return m_Start + (m_End - m_Start) * m_Lerper.Fraction;
+   }
+}
+
+public class uScriptAct_RenderSettingsSetFogColor : uScriptLogic
+{
+   public bool Out { get { return true; } }
+
+   public void In(Color fogColor)
+   {
+      RenderSettings.fogColor = fogColor;
+   }
+}
+
+public class uScriptAct_RenderSettingsGetFogColor : uScriptLogic
+{
+   public bool Out { get { return true; } }
+
+   public void In(out Color FogColor)
+   {
+      FogColor = RenderSettings.fogColor;
+   }
+}
+
+public class uScriptAct_SetFloat : uScriptLogic
+{
+   public bool Out { get { return true; } }
+
+   public void In(float Value, out float Target)
+   {
+      Target = Value;
+   }
+}
+
+// A - B, as a float and rounded to the nearest int.
+public class uScriptAct_SubtractFloat : uScriptLogic
+{
+   public bool Out { get { return true; } }
+
+   public void In(float A, float B, out float FloatResult, out int IntResult)
+   {
+      FloatResult = A - B;
+      IntResult = Convert.ToInt32(FloatResult);
+   }
+}
+
+// Compares A with B: GreaterThanOrEqualTo or LessThan.
+public class uScriptCon_CompareFloat : uScriptLogic
+{
+   public bool GreaterThanOrEqualTo { get; private set; }
+   public bool LessThan { get; private set; }
+
+   public void In(float A, float B)
+   {
+      GreaterThanOrEqualTo = A >= B;
+      LessThan = A < B;
+   }
+}
