@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// The game's data: stages, ships, achievements, tutorials and story replicas. Progress kept in
-/// them (tutorials done, replicas shown) is read back from PlayerPrefs when it is built.
+/// The game's data: stages, ships, achievements, tutorials and story replicas. GameEnvironment keeps
+/// the progress in them (tutorials done, replicas shown).
 /// </summary>
 public class DataBase {
     public List<StageInfoData> Stages = new List<StageInfoData> {
@@ -21,5 +21,17 @@ public class DataBase {
         { 4, "SW_Rank_4" },
         { 10, "SW_Rank_10" },
         { 15, "SW_Rank_15" },
+    };
+
+    public List<TutorInfo> Tutorials = new List<TutorInfo> {
+        new TutorInfo { Id = "MainMenuSlideStage" },
+        new TutorInfo { Id = "ForceTouch" },
+        new TutorInfo { Id = "MiniMission" },
+    };
+
+    public List<DialogReplica> Replicas = new List<DialogReplica> {
+        new DialogReplica { Id = "Intro1", Text = "dlg_intro1" },
+        new DialogReplica { Id = "Intro2", Text = "dlg_intro2" },
+        new DialogReplica { Id = "Boss1", Text = "dlg_boss1" },
     };
 }

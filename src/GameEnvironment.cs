@@ -19,6 +19,7 @@ public static class GameEnvironment {
     public static float GameTime;
     public static StageInfoData MenuActiveStage;
     public static DataBase DataBase;
+    public static ShipControlType ControlType;
 
     static GameEnvironment() {
         Load();
@@ -46,7 +47,14 @@ public static class GameEnvironment {
         InGameTime = 0;
         GameTime = PlayerPrefs.GetFloat("GameTime", 0);
         MenuActiveStage = null;
+        ControlType = (ShipControlType)PlayerPrefs.GetInt("ControlType", (int)ShipControlType.Non);
         DataBase = new DataBase();
+        foreach (TutorInfo T in DataBase.Tutorials) {
+            T.Done = PlayerPrefs.GetInt("Tutor" + T.Id, 0);
+        }
+        foreach (DialogReplica R in DataBase.Replicas) {
+            R.Show = PlayerPrefs.GetInt("Replica" + R.Id, 1) == 1;
+        }
     }
 
     public static void Save() {
@@ -58,6 +66,24 @@ public static class GameEnvironment {
         }
         PlayerPrefs.SetInt("UnlockStages", UnlockStages ? 1 : 0);
         PlayerPrefs.SetFloat("GameTime", GameTime);
+        PlayerPrefs.SetInt("ControlType", (int)ControlType);
+        foreach (TutorInfo T in DataBase.Tutorials) {
+            PlayerPrefs.SetInt("Tutor" + T.Id, T.Done);
+        }
+        foreach (DialogReplica R in DataBase.Replicas) {
+            PlayerPrefs.SetInt("Replica" + R.Id, R.Show ? 1 : 0);
+        }
+    }
+
+    public static DialogReplica GetDialogReplica(string id) {
+        return DataBase.Replicas.Find(R => R.Id == id);
+    }
+
+    /// <summary>
+    /// Whether the device has force touch.
+    /// </summary>
+    public static bool DefaultForceTouch() {
+        return Input.touchPressureSupported;
     }
 
     /// <summary>

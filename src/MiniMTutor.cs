@@ -41,9 +41,8 @@ public class MiniMTutor : MonoBehaviour {
             Cam = GetComponentInParent<Canvas>().worldCamera;
         }
 
-        // Always returns false here, so Start always removes this component before the lookup
-        // below.
-        return false;
+        // All checks passed, so Start goes on to look up the tutorial.
+        return true;
     }
 
     IEnumerator Scenario() {

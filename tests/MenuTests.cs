@@ -106,11 +106,8 @@ public class MenuTests : Scene, IDisposable
         GameEnvironment.Scores = 45;
         MainGUI m = Menu();
         EngineHost.RunFrame(0.1f);
-        Assert.Same(m, MainGUI.Instance);
-        Assert.Same(m.IAP_Shop, UI_Wnd_IAP.Instance);
-        Assert.Equal("0000123", m.Coins_UI[0].text);
-        Assert.Equal("0000045", m.Crystal_UI[0].text);
-        Assert.True(m.LabComplete.activeSelf);
+        Assert.True(m == MainGUI.Instance && m.IAP_Shop == UI_Wnd_IAP.Instance && m.LabComplete.activeSelf);
+        Assert.Equal("0000123 0000045", m.Coins_UI[0].text + " " + m.Crystal_UI[0].text);
         Assert.Equal("Pic1", m.ShipPic.sprite.name);
         Assert.Equal(1, Count("Misha(Clone)"));
         Assert.DoesNotContain("GC login is OK", log.ToString());

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// The stage's camera rig; it ends the stage.
+/// </summary>
+public class CameraSlider : MonoBehaviour {
+    public static CameraSlider Instance;
+    // Set while the revive offer is open.
+    public static bool isRevive;
+    // Set once the stage is over; GameOver does nothing while it is set.
+    public static bool isGameOver;
+    // Objects hidden when the final statistics show.
+    public GameObject[] HideOnFinalCheck;
+
+    void OnEnable() {
+        Instance = this;
+        isRevive = false;
+        isGameOver = false;
+    }
+    void OnDestroy() {
+        if (Instance == this) Instance = null;
+    }
+
+    /// <summary>
+    /// Ends the stage once; Delay is the seconds before its final statistics.
+    /// </summary>
+    public void GameOver(int Delay) {
+        if (isGameOver) return;
+        isGameOver = true;
+    }
+}

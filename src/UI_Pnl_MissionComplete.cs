@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The HUD's mission complete panel.
+/// </summary>
+public class UI_Pnl_MissionComplete : MonoBehaviour {
+}
