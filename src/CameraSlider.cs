@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// The stage's camera rig; it ends the stage.
@@ -27,5 +28,12 @@ public class CameraSlider : MonoBehaviour {
     public void GameOver(int Delay) {
         if (isGameOver) return;
         isGameOver = true;
+        StartCoroutine(FinalStat(Delay));
+    }
+
+    // [final]: the stage's final statistics come up Delay seconds (real time) after its end.
+    private IEnumerator FinalStat(int Delay) {
+        yield return new WaitForUnscaledSeconds(Delay);
+        UI_Wnd_FinalStat.Instantiate();
     }
 }

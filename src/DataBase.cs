@@ -34,4 +34,27 @@ public class DataBase {
         new DialogReplica { Id = "Intro2", Text = "dlg_intro2" },
         new DialogReplica { Id = "Boss1", Text = "dlg_boss1" },
     };
+
+    // [final]: the ship mods and cores that boxes hold, in ModsType and CoreType order, and the
+    // marks the final statistics put over a mission (prefabs the host registers).
+    public Modificator[] ModList = {
+        new Modificator { Type = ModsType.DoubleGun },
+        new Modificator { Type = ModsType.Shield },
+        new Modificator { Type = ModsType.Magnet },
+    };
+    public CoreLoot[] CoreList = {
+        new CoreLoot { Type = CoreType.Green },
+        new CoreLoot { Type = CoreType.Yellow },
+        new CoreLoot { Type = CoreType.Red },
+    };
+    public GameObject CompletePref {
+        get { return Resources.Load("UI/MissionComplete") as GameObject; }
+    }
+    public GameObject NoMissionPref {
+        get { return Resources.Load("UI/NoMission") as GameObject; }
+    }
+
+    public StageInfoData GetStageById(string id) {
+        return Stages.Find(s => s.Id == id);
+    }
 }

@@ -104,4 +104,62 @@ public static class GameEnvironment {
             }
         }
     }
+
+    // [final]: the state the final statistics change, kept in PlayerPrefs as it changes.
+    // Missions completed to rise one rank.
+    public static int PointOnRank = 5;
+
+    public static int Energy {
+        get { return LoadInt("Energy", 30); }
+        set { SaveInt("Energy", value); }
+    }
+    public static int Crystals {
+        get { return LoadInt("Crystals"); }
+        set { SaveInt("Crystals", value); }
+    }
+    public static int KillCount {
+        get { return LoadInt("KillCount"); }
+        set { SaveInt("KillCount", value); }
+    }
+    // Missions completed over all stages; the rank follows them.
+    public static int Stars {
+        get { return LoadInt("Stars"); }
+        set { SaveInt("Stars", value); }
+    }
+
+    public static int LoadInt(string key, int def = 0) {
+        return PlayerPrefs.GetInt(key, def);
+    }
+    public static void SaveInt(string key, int value) {
+        PlayerPrefs.SetInt(key, value);
+    }
+
+    /// <summary>
+    /// Missions completed since the rank was reached.
+    /// </summary>
+    public static int CalcRankProgress(int rank) {
+        return Mathf.Max(0, Stars - rank * PointOnRank);
+    }
+
+    /// <summary>
+    /// Reports the won stage's achievement; only a signed-in player has achievements.
+    /// </summary>
+    public static void CheckStageAchivement() {
+        if (!Social.localUser.authenticated || !StageEnviroment.Win) return;
+        Social.ReportProgress("SW_Stage_" + StageEnviroment.Current.Id, 100, null);
+    }
+
+    public static string GetTextValue(string key) {
+        return LangZone.LangManager.getSRText(key);
+    }
+
+    /// <summary>
+    /// A reward effect under parent, or null when there is none.
+    /// </summary>
+    public static GameObject Instantiate_IAP_FX(GameObject prefab, Transform parent) {
+        if (!prefab) return null;
+        GameObject go = Object.Instantiate(prefab);
+        go.transform.SetParent(parent, false);
+        return go;
+    }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// The running stage's state.
@@ -14,5 +15,30 @@ public static class StageEnviroment {
         if (Current == null) {
             Current = GameEnvironment.DataBase.Stages.Find(s => s.Id == Application.loadedLevelName);
         }
+        ResetCounters();
+    }
+
+    // [final]: what the running stage gained, for its final statistics.
+    public static int Scores;
+    public static int Coins;
+    public static int Crystals;
+    public static int Energy;
+    public static int DestroyEnemy;
+    public static float Time;
+    public static bool Win;
+    public static bool Lose;
+    // The boxes picked up.
+    public static List<SpecialLoot> Specials = new List<SpecialLoot>();
+
+    private static void ResetCounters() {
+        Scores = Coins = Crystals = Energy = DestroyEnemy = 0;
+        Time = 0;
+        Win = Lose = false;
+        Specials = new List<SpecialLoot>();
+    }
+
+    public static void MissionCountersLog() {
+        Debug.Log("Stage " + (Current == null ? "-" : Current.Id) + ": scores " + Scores + ", coins " + Coins + ", crystals " + Crystals
+            + ", energy " + Energy + ", kills " + DestroyEnemy + ", time " + (int)Time + ", win " + Win + ", lose " + Lose + ", boxes " + Specials.Count);
     }
 }

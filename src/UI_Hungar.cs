@@ -13,4 +13,14 @@ public class UI_Hungar : MonoBehaviour {
         }
         ActiveObj = null;
     }
+
+    // [final]: the open hangar, while the HUD waits hidden.
+    public static UI_Hungar Instance;
+
+    void OnEnable() {
+        Instance = this;
+    }
+    void OnDestroy() {
+        if (Instance == this) Instance = null;
+    }
 }

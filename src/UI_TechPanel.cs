@@ -4,4 +4,7 @@ using UnityEngine;
 /// The technical panel of the main menu, opened by activating its object.
 /// </summary>
 public class UI_TechPanel : MonoBehaviour {
+
+    // [final]: the panel's switch that counts every stage as won.
+    public static bool AllWin;
 }
