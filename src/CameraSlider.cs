@@ -31,8 +31,13 @@ public class CameraSlider : MonoBehaviour {
         StartCoroutine(FinalStat(Delay));
     }
 
-    // [final]: the stage's final statistics come up Delay seconds (real time) after its end.
+    // [final]: the stage's time counts until its end; its final statistics come up after the
+    // frame that ended it, Delay seconds of real time later.
+    void Update() {
+        if (!isGameOver) StageEnviroment.Time += Time.deltaTime;
+    }
     private IEnumerator FinalStat(int Delay) {
+        yield return null;
         yield return new WaitForUnscaledSeconds(Delay);
         UI_Wnd_FinalStat.Instantiate();
     }
