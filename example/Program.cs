@@ -14,7 +14,7 @@ using UnityEngine;
 /// ShowIAP_Crystal, ShowIAP_Chest, ShowIAP_Restore, RankButton, ScoreBtn) are pressed on it,
 /// "MainMenu" loads the menu's level (its alert panel and online objects built anew), "Board N" sends
 /// the score N to today's board and asks for the day's prize, and after each the menu's
-/// state is printed.
+/// state is printed. With "menu loop" it plays the whole loop of StageScene instead.
 /// </summary>
 public static class Program
 {
@@ -29,6 +29,7 @@ public static class Program
         if (!menu) alertPanel();
         EngineHost.RunFrame(0.1f);
         if (menu) Console.WriteLine(MainMenuScene.Show(menu));
+        if (menu && args.Length > 1 && args[1] == "loop") { StageScene.Loop(menu); return 0; }
         foreach (string button in menu ? args.Skip(1) : args)
         {
             Console.WriteLine("> " + button);

@@ -34,7 +34,7 @@ public class FinalTests : Scene, IDisposable
         foreach (FieldInfo f in c.GetType().GetFields())
         {
             Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-            if (f.IsStatic || f.GetValue(c) != null || t != typeof(GameObject) && (!t.IsSubclassOf(typeof(Component)) || t.IsSubclassOf(typeof(Transform)))) continue;
+            if (f.IsStatic || f.GetValue(c) != null || t != typeof(GameObject) && !t.IsSubclassOf(typeof(Component))) continue;
             Array items = Array.CreateInstance(t, f.FieldType.IsArray ? 5 : 1);
             for (int i = 0; i < items.Length; i++)
             {
@@ -209,5 +209,25 @@ public class FinalTests : Scene, IDisposable
         s.LoadMissions(ChallengeTabType.Easy);
         Assert.Equal(2, s.Missions[3].Progress);
         Assert.Equal(1, GameEnvironment.CalcRankProgress(0));
+    }
+
+    [Fact]
+    public void Ads_RateUsOnceAfterThreeWins_VideoEveryThirdCheck_SaleBannerAfterALoss()
+    {
+        string shown = "";
+        Action rate = () => shown += "rate ", video = () => shown += "video ", baner = () => shown += "baner ";
+        AdsFinalCheck.onRateUsToShow += rate;
+        AdsFinalCheck.onAdsToShow += video;
+        AdsFinalCheck.onHHBanerToShow += baner;
+        GameEnvironment.SaleTimer = DateTime.Now.AddDays(1).Ticks;
+        foreach (bool win in new[] { true, true, true, true, false, false })
+        {
+            AdsController.finalCheckNoneAction(win);
+            AdsFinalCheck.ShowAds();
+        }
+        AdsFinalCheck.onRateUsToShow -= rate;
+        AdsFinalCheck.onAdsToShow -= video;
+        AdsFinalCheck.onHHBanerToShow -= baner;
+        Assert.Equal("rate baner video ", shown);
     }
 }
