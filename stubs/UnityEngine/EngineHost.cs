@@ -25,7 +25,11 @@ namespace UnityEngine
         /// <summary>Clears the scene, time, hooks and registrations, as a fresh start of the game.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in scene) go.destroyed = true;
+            foreach (GameObject go in scene)
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             scene.Clear();
             coroutines.Clear();
             destroys.Clear();
