@@ -51,6 +51,7 @@ public class StageTests : Scene
         g.BoostButtons = Add<RectTransform>("Boost", g.transform);
         g.UICamera = Add<Camera>("UICamera", g.transform);
         g.pause = Prefab<Canvas>("Pause").gameObject;
+        g.FinalStat = Prefab<Canvas>("FinalStat").gameObject;
         return g;
     }
 
