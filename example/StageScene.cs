@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// The whole loop ("menu loop" on the command line): from the main menu into the stage "Stage1"

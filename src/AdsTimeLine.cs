@@ -2,15 +2,11 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// When the shop's free offer may show again: Delay seconds after the last one, whose time is kept
-/// across starts.
+/// When the shop's free offer may show again: Delay seconds after the last one, whose time (ticks)
+/// is kept across starts in PlayerPrefs "AdsLastShow".
 /// </summary>
 public class AdsTimeLine {
     public const int Delay = 4 * 60 * 60;
-
-    public static void Showed() {
-        PlayerPrefs.SetString("AdsLastShow", DateTime.Now.Ticks.ToString());
-    }
 
     /// <summary>
     /// Seconds until the next offer, 0 or less when it may show now.

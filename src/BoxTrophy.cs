@@ -3,13 +3,10 @@
 /// </summary>
 public static class BoxTrophy
 {
-    // The database's core of that type, or null when the database has none.
+    // The database's core of that type.
     public static CoreLoot DropLoot(CoreType core)
     {
-        CoreLoot[] list = GameEnvironment.DataBase.CoreList;
-        if ((int)core < 0 || (int)core >= list.Length)
-            return null;
-        return list[(int)core];
+        return GameEnvironment.DataBase.CoreList[(int)core];
     }
 
     // The mod goes on the ship and the menu marks it as new.

@@ -31,7 +31,7 @@ public class CameraSlider : MonoBehaviour {
         StartCoroutine(FinalStat(Delay));
     }
 
-    // [final]: the stage's time counts until its end; its final statistics come up after the
+    // The stage's time counts until its end; its final statistics come up after the
     // frame that ended it, Delay seconds of real time later.
     void Update() {
         if (!isGameOver) StageEnviroment.Time += Time.deltaTime;

@@ -35,7 +35,7 @@ public class DataBase {
         new DialogReplica { Id = "Boss1", Text = "dlg_boss1" },
     };
 
-    // [final]: the ship mods and cores that boxes hold, in ModsType and CoreType order, and the
+    // The ship mods and cores that boxes hold, in ModsType and CoreType order, and the
     // marks the final statistics put over a mission (prefabs the host registers).
     public Modificator[] ModList = {
         new Modificator { Type = ModsType.DoubleGun },

@@ -8,7 +8,7 @@ public class FlurryMain : MonoBehaviour {
         FlurrySDK.Flurry.LogEvent(eventName);
     }
 
-    // [final]: the ship equipped, the stage's end and the final statistics' buttons.
+    // The ship equipped, the stage's end and the final statistics' buttons.
     public enum ships { SHIP1, SHIP2, SHIP3 }
 
     public static void sendWinLevel(int time, int level, ships ship, int scores, int coins) {

@@ -105,7 +105,7 @@ public static class GameEnvironment {
         }
     }
 
-    // [final]: the state the final statistics change, kept in PlayerPrefs as it changes.
+    // The state the final statistics change, kept in PlayerPrefs as it changes.
     // Missions completed to rise one rank.
     public static int PointOnRank = 5;
 

@@ -1,11 +1,10 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
 using System.IO;
 
 namespace IniZone
 {
-    // key=value files, one pair a line, under persistentDataPath (or beside the game)
+    // key=value files, one pair a line, under persistentDataPath
     public class IniFile
     {
         public static Dictionary<string, string> Load(string file_name, bool is_persistent)
@@ -45,7 +44,7 @@ namespace IniZone
 
         private static string getPath(string file_name, bool is_persistent)
         {
-            return Path.Combine(is_persistent ? Application.persistentDataPath : AppContext.BaseDirectory, file_name);
+            return Path.Combine(Application.persistentDataPath, file_name);
         }
     }
 }

@@ -5,7 +5,7 @@ public class SimpleMove : MonoBehaviour {
     // stop point.
     public float Speed;
 
-	void Update () {
+    void Update() {
         transform.position += transform.forward * Speed * Time.deltaTime;
-	}
+    }
 }

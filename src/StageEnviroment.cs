@@ -13,12 +13,15 @@ public static class StageEnviroment {
     public static void Reset() {
         Current = GameEnvironment.MenuActiveStage;
         if (Current == null) {
-            Current = GameEnvironment.DataBase.Stages.Find(s => s.Id == Application.loadedLevelName);
+            Current = GameEnvironment.DataBase.GetStageById(Application.loadedLevelName);
         }
-        ResetCounters();
+        Scores = Coins = Crystals = Energy = DestroyEnemy = 0;
+        Time = 0;
+        Win = Lose = false;
+        Specials = new List<SpecialLoot>();
     }
 
-    // [final]: what the running stage gained, for its final statistics.
+    // What the running stage gained, for its final statistics.
     public static int Scores;
     public static int Coins;
     public static int Crystals;
@@ -29,13 +32,6 @@ public static class StageEnviroment {
     public static bool Lose;
     // The boxes picked up.
     public static List<SpecialLoot> Specials = new List<SpecialLoot>();
-
-    private static void ResetCounters() {
-        Scores = Coins = Crystals = Energy = DestroyEnemy = 0;
-        Time = 0;
-        Win = Lose = false;
-        Specials = new List<SpecialLoot>();
-    }
 
     public static void MissionCountersLog() {
         Debug.Log("Stage " + (Current == null ? "-" : Current.Id) + ": scores " + Scores + ", coins " + Coins + ", crystals " + Crystals

@@ -11,7 +11,7 @@ public class StageInfoData {
     // The stage's info window while it is open in the main menu.
     public UI_Wnd_StageInfo UI;
 
-    // [final]: the stage's difficulty, analytics index, energy cost, title, levels and missions.
+    // The stage's difficulty, analytics index, energy cost, title, levels and missions.
     public ChallengeTabType type;
     public int idx {
         get { return GameEnvironment.DataBase.Stages.IndexOf(this) + 1; }

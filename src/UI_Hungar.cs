@@ -14,7 +14,7 @@ public class UI_Hungar : MonoBehaviour {
         ActiveObj = null;
     }
 
-    // [final]: the open hangar, while the HUD waits hidden.
+    // The open hangar, while the HUD waits hidden.
     public static UI_Hungar Instance;
 
     void OnEnable() {

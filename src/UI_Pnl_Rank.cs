@@ -11,7 +11,7 @@ public class UI_Pnl_Rank : MonoBehaviour {
         Rank.text = GameEnvironment.Rank.ToString();
     }
 
-    // [final]: the rank and its progress as the final statistics count them up.
+    // The rank and its progress as the final statistics count them up.
     public static UI_Pnl_Rank Instance;
     public Image Progress;
     public GameObject NewRank;

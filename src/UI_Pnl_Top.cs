@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class UI_Pnl_Top : MonoBehaviour {
 
-    // [final]: the energy counter flashes red on every top bar when energy is lacking.
+    // The energy counter flashes red on every top bar when energy is lacking.
     public UITopSplash EnergySplash;
 
     public static void EnergyRedShow() {

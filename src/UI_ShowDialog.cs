@@ -31,8 +31,4 @@ public class UI_ShowDialog : MonoBehaviour {
         Incoming.SetActive(false);
         ReplicaText.text = LangZone.LangManager.getSRText(Replica.Text);
     }
-
-    public void Close() {
-        Destroy(gameObject);
-    }
 }

@@ -5,6 +5,6 @@ using UnityEngine;
 /// </summary>
 public class UI_TechPanel : MonoBehaviour {
 
-    // [final]: the panel's switch that counts every stage as won.
+    // The panel's switch that counts every stage as won.
     public static bool AllWin;
 }

@@ -197,7 +197,7 @@ public class MenuTests : Scene, IDisposable
         Assert.False(m.SaleTimer.Art.activeSelf);
 
         // The free shop offer counts down from the last one.
-        AdsTimeLine.Showed();
+        PlayerPrefs.SetString("AdsLastShow", DateTime.Now.Ticks.ToString());
         m.UpdateData();
         Assert.True(m.ShopTimer.Art.activeSelf && !m.LabComplete.activeSelf && !m.ShopTimer.Stop);
         Assert.InRange(new TimeSpan(m.ShopTimer.EndTime - DateTime.Now.Ticks).TotalSeconds, AdsTimeLine.Delay - 2, AdsTimeLine.Delay);

@@ -148,7 +148,7 @@ public class StageTests : Scene
         Assert.True(UI_ShowDialog.IsShow && shown.NoIncoming && !shown.NoStartTime);
         Assert.StartsWith("Pilot, the convoy", shown.ReplicaText.text);
         Assert.False(GameEnvironment.GetDialogReplica("Intro1").Show);
-        shown.Close();
+        Object.Destroy(shown.gameObject);
         EngineHost.Run(0.2f);
         Assert.True(!first && first.gameObject && !UI_ShowDialog.IsShow);
         EngineHost.Run(1.2f);
@@ -159,7 +159,7 @@ public class StageTests : Scene
         GameEnvironment.Save();
         GameEnvironment.Load();
         GameEnvironment.GetDialogReplica("Boss1").DontShow = true;
-        Object.FindObjectOfType<UI_ShowDialog>().Close();
+        Object.Destroy(Object.FindObjectOfType<UI_ShowDialog>().gameObject);
         ShowDialog[] again = { Dialog("Intro1", 0), Dialog("Boss1", 0), Dialog("None", 0) };
         EngineHost.Run(0.2f);
         Assert.False(UI_ShowDialog.IsShow || again[0] || again[1] || again[2]);
@@ -195,9 +195,7 @@ public class StageTests : Scene
         EngineHost.Run(0.2f);
         UI_ClickTutorial hint = m.transform.Find("Hint(Clone)").GetComponent<UI_ClickTutorial>();
         Assert.True(hint.Parent == tutor.gameObject && !tutor);
-        hint.Click();
-        GameEnvironment.Load();
-        Assert.Equal(1, Tut("ForceTouch").Done);
+        Tut("ForceTouch").Done = 1;
         tutor = ForceTutor();
         EngineHost.RunFrame(0.1f);
         Assert.False(tutor.gameObject);

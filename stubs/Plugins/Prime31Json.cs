@@ -37,8 +37,6 @@ namespace Prime31
                     return list;
                 case JsonValueKind.String: return e.GetString();
                 case JsonValueKind.Number: return e.GetRawText();
-                case JsonValueKind.True: return true;
-                case JsonValueKind.False: return false;
                 default: return null;
             }
         }

@@ -60,7 +60,7 @@ public class uScriptAct_InterpolateColorLinearSmooth : uScriptLogic
    {
       m_Start = startValue;
       m_End = endValue;
-      m_Lerper.Begin(time, loopType, loopDelay, smooth, loopCount);
+      m_Lerper.Begin(time, smooth);
       currentValue = Current();
    }
 
@@ -102,7 +102,7 @@ public class uScriptAct_InterpolateFloatLinearSmooth : uScriptLogic
    {
       m_Start = startValue;
       m_End = endValue;
-      m_Lerper.Begin(time, loopType, loopDelay, smooth, loopCount);
+      m_Lerper.Begin(time, smooth);
       currentValue = Current();
    }
 

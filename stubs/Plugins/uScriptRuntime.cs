@@ -11,71 +11,53 @@ using UnityEngine;
 [AttributeUsage(AttributeTargets.All)]
 public class FriendlyNameAttribute : Attribute
 {
-   public readonly string Name;
-   public readonly string Desc;
-
-   public FriendlyNameAttribute(string name) : this(name, "") { }
-
-   public FriendlyNameAttribute(string name, string desc)
-   {
-      Name = name;
-      Desc = desc;
-   }
+   public FriendlyNameAttribute(string name) { }
+   public FriendlyNameAttribute(string name, string desc) { }
 }
 
 [AttributeUsage(AttributeTargets.Class)]
 public class NodePath : Attribute
 {
-   public readonly string Value;
-   public NodePath(string value) { Value = value; }
+   public NodePath(string value) { }
 }
 
 [AttributeUsage(AttributeTargets.Class)]
 public class NodeHelp : Attribute
 {
-   public readonly string Value;
-   public NodeHelp(string value) { Value = value; }
+   public NodeHelp(string value) { }
 }
 
 [AttributeUsage(AttributeTargets.Class)]
 public class NodeToolTip : Attribute
 {
-   public readonly string Value;
-   public NodeToolTip(string value) { Value = value; }
+   public NodeToolTip(string value) { }
 }
 
 [AttributeUsage(AttributeTargets.Class)]
 public class NodeAuthor : Attribute
 {
-   public readonly string Value;
-   public readonly string Url;
-   public NodeAuthor(string value, string url) { Value = value; Url = url; }
+   public NodeAuthor(string value, string url) { }
 }
 
 [AttributeUsage(AttributeTargets.Class)]
 public class NodeCopyright : Attribute
 {
-   public readonly string Value;
-   public NodeCopyright(string value) { Value = value; }
+   public NodeCopyright(string value) { }
 }
 
 // Whether a node's socket is shown and whether it must be connected, in the uScript editor.
 [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.Property)]
 public class SocketState : Attribute
 {
-   public readonly bool Visible;
-   public readonly bool Locked;
-   public SocketState(bool visible, bool locked) { Visible = visible; Locked = locked; }
+   public SocketState(bool visible, bool locked) { }
 }
 
-// Base of every graph and node. A graph passes its owner object to each of its nodes.
+// Base of every graph and node. A graph passes its owner object to each of its nodes; the nodes
+// here do not need it.
 public class uScriptLogic : MonoBehaviour
 {
-   private GameObject m_Parent;
-
    public virtual void SetParent(GameObject g)
    {
-      m_Parent = g;
    }
 }
 
@@ -132,33 +114,25 @@ public class uScript_Global : MonoBehaviour
 }
 
 // Runs one interpolation in scaled time and gives how far it is from the start value (0) to the
-// end value (1), eased when smooth. A Loop starts over and a PingPong turns back after each pass,
-// loopDelay seconds later, loopCount more times (-1: for ever).
+// end value (1), eased when smooth. The game's graph never loops, so it has no loop settings.
 public class uScript_Lerper
 {
-   public enum LoopType { None, Loop, PingPong }
+   public enum LoopType { None }
 
    private enum State { Idle, Running, Paused, Done }
 
    private State m_State = State.Idle;
-   private float m_Time, m_LoopDelay, m_Elapsed, m_Wait;
-   private LoopType m_LoopType;
-   private bool m_Smooth, m_Backwards;
-   private int m_LoopsLeft;
+   private float m_Time, m_Elapsed;
+   private bool m_Smooth;
 
    public bool Interpolating;
    public bool Finished;
 
-   public void Begin(float time, LoopType loopType, float loopDelay, bool smooth, int loopCount)
+   public void Begin(float time, bool smooth)
    {
       m_Time = time;
-      m_LoopType = loopType;
-      m_LoopDelay = loopDelay;
       m_Smooth = smooth;
-      m_LoopsLeft = loopCount;
       m_Elapsed = 0;
-      m_Wait = 0;
-      m_Backwards = false;
       m_State = State.Running;
       Finished = false;
       Interpolating = true;
@@ -192,26 +166,12 @@ public class uScript_Lerper
 
    private void Advance(float seconds)
    {
-      if (m_Wait > 0)
-      {
-         m_Wait -= seconds;
-         return;
-      }
       m_Elapsed += seconds;
       if (m_Elapsed < m_Time) return;
-      if (m_LoopType == LoopType.None || m_LoopsLeft == 0)
-      {
-         m_Elapsed = m_Time;
-         m_State = State.Done;
-         Interpolating = false;
-         Finished = true;
-         return;
-      }
-      // Another pass: a Loop starts over from the start value, a PingPong heads back.
-      if (m_LoopsLeft > 0) m_LoopsLeft--;
-      if (m_LoopType == LoopType.PingPong) m_Backwards = !m_Backwards;
-      m_Elapsed = 0;
-      m_Wait = m_LoopDelay;
+      m_Elapsed = m_Time;
+      m_State = State.Done;
+      Interpolating = false;
+      Finished = true;
    }
 
    public float Fraction
@@ -220,7 +180,7 @@ public class uScript_Lerper
       {
          float t = m_Time > 0 ? Mathf.Clamp01(m_Elapsed / m_Time) : 1;
          if (m_Smooth) t = t * t * (3 - 2 * t);
-         return m_Backwards ? 1 - t : t;
+         return t;
       }
    }
 }
