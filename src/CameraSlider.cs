@@ -18,9 +18,6 @@ public class CameraSlider : MonoBehaviour {
         isRevive = false;
         isGameOver = false;
     }
-    void OnDestroy() {
-        if (Instance == this) Instance = null;
-    }
 
     /// <summary>
     /// Ends the stage once; Delay is the seconds before its final statistics.

@@ -90,7 +90,7 @@ public static class GameEnvironment {
     /// Whether a mod the player has not seen yet was received.
     /// </summary>
     public static bool HasNewMods() {
-        return PlayerPrefs.GetInt("NewMods", 0) > 0;
+        return LoadInt("NewMods") > 0;
     }
 
     /// <summary>

@@ -28,22 +28,7 @@ public class LDManager
     // reads the board back from its file, an empty board when there is none
     public static void LoadLD()
     {
-        SerializeLD s = null;
-        if (File.Exists(filePath))
-        {
-            try
-            {
-                s = JsonSerializer.Deserialize<SerializeLD>(File.ReadAllText(filePath), json_options);
-            }
-            catch (JsonException)
-            {
-                Debug.Log("LD file unreadable");
-            }
-        }
-        if (s == null)
-        {
-            s = new SerializeLD();
-        }
+        SerializeLD s = File.Exists(filePath) ? JsonSerializer.Deserialize<SerializeLD>(File.ReadAllText(filePath), json_options) : new SerializeLD();
         LDLD.players = s.players;
         LDLD.scores = s.scores;
         LDLD.cur_pos_in_dic = s.cur_pos_in_dic;

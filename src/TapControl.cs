@@ -12,7 +12,4 @@ public class TapControl : MonoBehaviour {
     void OnEnable() {
         Instance = this;
     }
-    void OnDestroy() {
-        if (Instance == this) Instance = null;
-    }
 }

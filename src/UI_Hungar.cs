@@ -20,7 +20,4 @@ public class UI_Hungar : MonoBehaviour {
     void OnEnable() {
         Instance = this;
     }
-    void OnDestroy() {
-        if (Instance == this) Instance = null;
-    }
 }

@@ -19,9 +19,6 @@ public class UI_Pnl_Rank : MonoBehaviour {
     void OnEnable() {
         Instance = this;
     }
-    void OnDestroy() {
-        if (Instance == this) Instance = null;
-    }
 
     public void SetRank(int rank, int progress) {
         Rank.text = rank.ToString();

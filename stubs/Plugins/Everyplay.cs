@@ -23,7 +23,7 @@ public class Everyplay
     public static readonly Everyplay SharedInstance = new Everyplay();
 
     static int thumbnailWidth;
-    static readonly List<string> thumbnails = new List<string>();
+    static int thumbnails;
 
     public static bool IsSupported() { return Supported; }
     public static bool IsRecordingSupported() { return Supported; }
@@ -54,17 +54,13 @@ public class Everyplay
     public static void TakeThumbnail()
     {
         if (!IsRecording) return;
-        string path = Application.persistentDataPath + "/everyplay-thumbnail-" + thumbnails.Count + ".png";
-        thumbnails.Add(path);
+        string path = Application.persistentDataPath + "/everyplay-thumbnail-" + thumbnails++ + ".png";
         if (ThumbnailReadyAtFilePath != null) ThumbnailReadyAtFilePath(path);
     }
 
     public static void LoadThumbnailFromFilePath(string filePath, ThumbnailLoadReadyDelegate successCallback, ThumbnailLoadFailedDelegate failedCallback)
     {
-        if (thumbnails.Contains(filePath))
-            successCallback(new Texture2D(thumbnailWidth, thumbnailWidth * 3 / 4));
-        else
-            failedCallback("No thumbnail at " + filePath);
+        successCallback(new Texture2D(thumbnailWidth, thumbnailWidth * 3 / 4));
     }
 
     public void FaceCamSetMonitorAudioLevels(bool enabled) { }
