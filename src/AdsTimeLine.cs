@@ -12,8 +12,8 @@ public class AdsTimeLine {
     /// Seconds until the next offer, 0 or less when it may show now.
     /// </summary>
     public static int NextShowTime() {
-        long last;
-        if (!long.TryParse(PlayerPrefs.GetString("AdsLastShow", "0"), out last) || last == 0) return 0;
+        long last = long.Parse(PlayerPrefs.GetString("AdsLastShow", "0"));
+        if (last == 0) return 0;
         return Delay - (int)new TimeSpan(DateTime.Now.Ticks - last).TotalSeconds;
     }
 }

@@ -30,8 +30,7 @@ public static class GameEnvironment {
     /// </summary>
     public static GameObject CurrentShip {
         get {
-            int i = System.Array.IndexOf(HShipStatus, HangarShipStatus.Equiped);
-            return Resources.Load(DataBase.Ships[i < 0 ? 0 : i]) as GameObject;
+            return Resources.Load(DataBase.Ships[System.Array.IndexOf(HShipStatus, HangarShipStatus.Equiped)]) as GameObject;
         }
     }
 

@@ -10,7 +10,7 @@ namespace IniZone
         public static Dictionary<string, string> Load(string file_name, bool is_persistent)
         {
             Dictionary<string, string> data = new Dictionary<string, string>();
-            string path = getPath(file_name, is_persistent);
+            string path = getPath(file_name);
             if (!File.Exists(path))
             {
                 return data;
@@ -39,10 +39,10 @@ namespace IniZone
             {
                 lines.Add(pair.Key + "=" + pair.Value);
             }
-            File.WriteAllLines(getPath(file_name, is_persistent), lines);
+            File.WriteAllLines(getPath(file_name), lines);
         }
 
-        private static string getPath(string file_name, bool is_persistent)
+        private static string getPath(string file_name)
         {
             return Path.Combine(Application.persistentDataPath, file_name);
         }

@@ -112,8 +112,6 @@ public class hoMove : MonoBehaviour
 
 	void SendMessages(int i)
 	{
-		if (i >= _messages.Count)
-			return;
 		MessageOptions _m = _messages[i];
 		for (int k = 0; k < _m.message.Count; k++)
 		{

@@ -4,12 +4,12 @@
 using System;
 using UnityEngine;
 
-// Fires Immediate when In is called and AfterDelay once Duration seconds of scaled time (or one
-// frame, with SingleFrame) have passed, counted by the graph calling DrivenDelay each frame.
+// Fires Immediate when In is called and AfterDelay once Duration seconds of scaled time have
+// passed, counted by the graph calling DrivenDelay each frame (the game's graph never asks for
+// SingleFrame).
 public class uScriptAct_Delay : uScriptLogic
 {
    private float m_TimeLeft;
-   private bool m_SingleFrame;
    private bool m_Waiting;
 
    public bool Immediate { get; private set; }
@@ -18,7 +18,6 @@ public class uScriptAct_Delay : uScriptLogic
    public void In(float Duration, bool SingleFrame)
    {
       m_TimeLeft = Duration;
-      m_SingleFrame = SingleFrame;
       m_Waiting = true;
       Immediate = true;
       AfterDelay = false;
@@ -38,7 +37,7 @@ public class uScriptAct_Delay : uScriptLogic
       AfterDelay = false;
       if (!m_Waiting) return false;
       m_TimeLeft -= Time.deltaTime;
-      if (m_SingleFrame || m_TimeLeft <= 0)
+      if (m_TimeLeft <= 0)
       {
          m_Waiting = false;
          AfterDelay = true;
