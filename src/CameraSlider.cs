@@ -18,9 +18,6 @@ public class CameraSlider : MonoBehaviour {
         isRevive = false;
         isGameOver = false;
     }
-    void OnDestroy() {
-        if (Instance == this) Instance = null;
-    }
 
     /// <summary>
     /// Ends the stage once; Delay is the seconds before its final statistics.
@@ -31,7 +28,7 @@ public class CameraSlider : MonoBehaviour {
         StartCoroutine(FinalStat(Delay));
     }
 
-    // [final]: the stage's time counts until its end; its final statistics come up after the
+    // The stage's time counts until its end; its final statistics come up after the
     // frame that ended it, Delay seconds of real time later.
     void Update() {
         if (!isGameOver) StageEnviroment.Time += Time.deltaTime;

@@ -30,8 +30,7 @@ public static class GameEnvironment {
     /// </summary>
     public static GameObject CurrentShip {
         get {
-            int i = System.Array.IndexOf(HShipStatus, HangarShipStatus.Equiped);
-            return Resources.Load(DataBase.Ships[i < 0 ? 0 : i]) as GameObject;
+            return Resources.Load(DataBase.Ships[System.Array.IndexOf(HShipStatus, HangarShipStatus.Equiped)]) as GameObject;
         }
     }
 
@@ -90,7 +89,7 @@ public static class GameEnvironment {
     /// Whether a mod the player has not seen yet was received.
     /// </summary>
     public static bool HasNewMods() {
-        return PlayerPrefs.GetInt("NewMods", 0) > 0;
+        return LoadInt("NewMods") > 0;
     }
 
     /// <summary>
@@ -105,7 +104,7 @@ public static class GameEnvironment {
         }
     }
 
-    // [final]: the state the final statistics change, kept in PlayerPrefs as it changes.
+    // The state the final statistics change, kept in PlayerPrefs as it changes.
     // Missions completed to rise one rank.
     public static int PointOnRank = 5;
 

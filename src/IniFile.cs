@@ -1,17 +1,16 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
 using System.IO;
 
 namespace IniZone
 {
-    // key=value files, one pair a line, under persistentDataPath (or beside the game)
+    // key=value files, one pair a line, under persistentDataPath
     public class IniFile
     {
         public static Dictionary<string, string> Load(string file_name, bool is_persistent)
         {
             Dictionary<string, string> data = new Dictionary<string, string>();
-            string path = getPath(file_name, is_persistent);
+            string path = getPath(file_name);
             if (!File.Exists(path))
             {
                 return data;
@@ -40,12 +39,12 @@ namespace IniZone
             {
                 lines.Add(pair.Key + "=" + pair.Value);
             }
-            File.WriteAllLines(getPath(file_name, is_persistent), lines);
+            File.WriteAllLines(getPath(file_name), lines);
         }
 
-        private static string getPath(string file_name, bool is_persistent)
+        private static string getPath(string file_name)
         {
-            return Path.Combine(is_persistent ? Application.persistentDataPath : AppContext.BaseDirectory, file_name);
+            return Path.Combine(Application.persistentDataPath, file_name);
         }
     }
 }
