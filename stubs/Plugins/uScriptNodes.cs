@@ -46,87 +46,59 @@ public class uScriptAct_Delay : uScriptLogic
    }
 }
 
-// Eases a colour from startValue to endValue over time seconds (smooth or linear).
-public class uScriptAct_InterpolateColorLinearSmooth : uScriptLogic
+// Eases a value from startValue to endValue over time seconds (smooth or linear); the colour
+// and float nodes differ only in how they blend.
+public abstract class uScriptAct_InterpolateLinearSmooth<T> : uScriptLogic
 {
    private readonly uScript_Lerper m_Lerper = new uScript_Lerper();
-   private Color m_Start, m_End;
+   private T m_Start, m_End;
 
    public bool Interpolating { get { return m_Lerper.Interpolating; } }
    public bool Finished { get { return m_Lerper.Finished; } }
 
-   public void Begin(Color startValue, Color endValue, float time, uScript_Lerper.LoopType loopType, float loopDelay, bool smooth, int loopCount, out Color currentValue)
+   public void Begin(T startValue, T endValue, float time, uScript_Lerper.LoopType loopType, float loopDelay, bool smooth, int loopCount, out T currentValue)
    {
       m_Start = startValue;
       m_End = endValue;
       m_Lerper.Begin(time, smooth);
-      currentValue = Current();
+      currentValue = Blend(m_Start, m_End, m_Lerper.Fraction);
    }
 
-   public void Stop(Color startValue, Color endValue, float time, uScript_Lerper.LoopType loopType, float loopDelay, bool smooth, int loopCount, out Color currentValue)
+   public void Stop(T startValue, T endValue, float time, uScript_Lerper.LoopType loopType, float loopDelay, bool smooth, int loopCount, out T currentValue)
    {
       m_Lerper.Stop();
-      currentValue = Current();
+      currentValue = Blend(m_Start, m_End, m_Lerper.Fraction);
    }
 
-   public void Resume(Color startValue, Color endValue, float time, uScript_Lerper.LoopType loopType, float loopDelay, bool smooth, int loopCount, out Color currentValue)
+   public void Resume(T startValue, T endValue, float time, uScript_Lerper.LoopType loopType, float loopDelay, bool smooth, int loopCount, out T currentValue)
    {
       m_Lerper.Resume();
-      currentValue = Current();
+      currentValue = Blend(m_Start, m_End, m_Lerper.Fraction);
    }
 
-   public bool Driven(out Color currentValue)
+   public bool Driven(out T currentValue)
    {
       bool driven = m_Lerper.Drive();
-      currentValue = Current();
+      currentValue = Blend(m_Start, m_End, m_Lerper.Fraction);
       return driven;
    }
 
-   private Color Current()
+   protected abstract T Blend(T start, T end, float fraction);
+}
+
+public class uScriptAct_InterpolateColorLinearSmooth : uScriptAct_InterpolateLinearSmooth<Color>
+{
+   protected override Color Blend(Color start, Color end, float fraction)
    {
-      return Color.Lerp(m_Start, m_End, m_Lerper.Fraction);
+      return Color.Lerp(start, end, fraction);
    }
 }
 
-// Eases a float from startValue to endValue over time seconds (smooth or linear).
-public class uScriptAct_InterpolateFloatLinearSmooth : uScriptLogic
+public class uScriptAct_InterpolateFloatLinearSmooth : uScriptAct_InterpolateLinearSmooth<float>
 {
-   private readonly uScript_Lerper m_Lerper = new uScript_Lerper();
-   private float m_Start, m_End;
-
-   public bool Interpolating { get { return m_Lerper.Interpolating; } }
-   public bool Finished { get { return m_Lerper.Finished; } }
-
-   public void Begin(float startValue, float endValue, float time, uScript_Lerper.LoopType loopType, float loopDelay, bool smooth, int loopCount, out float currentValue)
+   protected override float Blend(float start, float end, float fraction)
    {
-      m_Start = startValue;
-      m_End = endValue;
-      m_Lerper.Begin(time, smooth);
-      currentValue = Current();
-   }
-
-   public void Stop(float startValue, float endValue, float time, uScript_Lerper.LoopType loopType, float loopDelay, bool smooth, int loopCount, out float currentValue)
-   {
-      m_Lerper.Stop();
-      currentValue = Current();
-   }
-
-   public void Resume(float startValue, float endValue, float time, uScript_Lerper.LoopType loopType, float loopDelay, bool smooth, int loopCount, out float currentValue)
-   {
-      m_Lerper.Resume();
-      currentValue = Current();
-   }
-
-   public bool Driven(out float currentValue)
-   {
-      bool driven = m_Lerper.Drive();
-      currentValue = Current();
-      return driven;
-   }
-
-   private float Current()
-   {
-      return m_Start + (m_End - m_Start) * m_Lerper.Fraction;
+      return start + (end - start) * fraction;
    }
 }
 
