@@ -19,6 +19,7 @@ public static class StageScene
         UI_Wnd_FinalStat w = window.AddComponent<UI_Wnd_FinalStat>();
         Wire(w);
         w.ProgressCountersTime = 1;
+        w.FullStar = new Sprite { name = "FullStar" };
         Wire(menu.Rank_UI);
         menu.Rank_UI.NewRank.SetActive(false);
         EngineHost.RegisterPrefab("UI/MissionComplete", EngineHost.Prefab("MissionComplete"));
@@ -46,11 +47,15 @@ public static class StageScene
         GameOver over = new GameObject("GameOver").AddComponent<GameOver>();
         over.HyperExitPrefab = EngineHost.Prefab("HyperExit");
         over.MovePrefab = EngineHost.Prefab("Move");
+        Frames(3);
+        Console.WriteLine("exit: hyper effect " + (bool)GameObject.Find("HyperExit(Clone)") + " ship hidden " + !ShipContol.Player.activeSelf + " move effect " + (bool)GameObject.Find("Move(Clone)"));
+        Frames(2.5f);
+        Console.WriteLine("exit: hyper effect gone " + !GameObject.Find("HyperExit(Clone)") + " move effect gone " + !GameObject.Find("Move(Clone)") + " level '" + Application.loadedLevelName + "'");
         Frames(12);
         w = UI_Wnd_FinalStat.Instance;
         Console.WriteLine("final statistics: level '" + Application.loadedLevelName + "' " + (w.Win.activeSelf ? "win" : "lose") + " '" + w.Title.text
             + "' no. " + w.Nom.text + " scores " + w.Score.text + " coins " + w.Coins.text + " energy " + w.Energy.text + " crystals " + w.Cry.text
-            + " boxes " + w.Box.text + " rank " + menu.Rank_UI.Rank.text + " missions " + string.Join(" ", Array.ConvertAll(w.MissionTab.Missions, m => m.Mission.Progress + "/" + m.Mission.Count)));
+            + " boxes " + w.Box.text + " stars " + Array.FindAll(w.Progress, p => p.sprite).Length + " rank " + menu.Rank_UI.Rank.text + " missions " + string.Join(" ", Array.ConvertAll(w.MissionTab.Missions, m => m.Mission.Progress + "/" + m.Mission.Count)));
 
         Console.WriteLine("> To main menu");
         w.ToMainMenu();

@@ -12,6 +12,9 @@ public class CameraSlider : MonoBehaviour {
     public static bool isGameOver;
     // Objects hidden when the final statistics show.
     public GameObject[] HideOnFinalCheck;
+    // Seconds the stage stands after its end, so that the ship's exit (GameOver's 2 + 2 + 1
+    // seconds) plays in full before the final statistics leave the stage.
+    public float ExitTime = 6;
 
     void OnEnable() {
         Instance = this;
@@ -29,13 +32,13 @@ public class CameraSlider : MonoBehaviour {
     }
 
     // The stage's time counts until its end; its final statistics come up after the
-    // frame that ended it, Delay seconds of real time later.
+    // frame that ended it, Delay and ExitTime seconds of real time later.
     void Update() {
         if (!isGameOver) StageEnviroment.Time += Time.deltaTime;
     }
     private IEnumerator FinalStat(int Delay) {
         yield return null;
-        yield return new WaitForUnscaledSeconds(Delay);
+        yield return new WaitForUnscaledSeconds(Delay + ExitTime);
         UI_Wnd_FinalStat.Instantiate();
     }
 }

@@ -144,7 +144,7 @@ public class MainGUI : MonoBehaviour {
             T.text = GameEnvironment.Coins.ToString("0000000");
         }
         foreach (Text T in Crystal_UI) {
-            T.text = GameEnvironment.Scores.ToString("0000000");
+            T.text = GameEnvironment.Crystals.ToString("0000000");
         }
         if (Rank_UI) {
             Rank_UI.UpdateData();

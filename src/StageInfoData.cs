@@ -56,13 +56,15 @@ public class StageInfoData {
     }
 
     /// <summary>
-    /// Adds the last run's counters to the missions not completed yet and keeps their progress.
+    /// Adds the last run's counters to the missions not completed yet and keeps their progress;
+    /// a one-run mission's gain that falls short is not kept.
     /// </summary>
     public void UpdateMissionProgress() {
         for (int i = 0; i < Missions.Length; i++) {
             if (!Missions[i].Done) {
                 MissionIncrement.Add(Missions[i], Missions[i].Gain());
-                GameEnvironment.SaveInt(MissionKey(type, i), Missions[i].Progress);
+                bool fellShort = Missions[i].Type == MissionIncrement.Type.Progress && Missions[i].Progress < Missions[i].Count;
+                GameEnvironment.SaveInt(MissionKey(type, i), fellShort ? 0 : Missions[i].Progress);
             }
         }
     }

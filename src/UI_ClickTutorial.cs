@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A tutorial hint pointing at Pos for its tutorial Tut; it goes with its Parent. TutOnStageInfo marks
-/// a hint over the stage's info.
+/// A tutorial hint pointing at Pos; it goes with its Parent, and a tap on it counts its tutorial
+/// Tut done. TutOnStageInfo marks a hint over the stage's info.
 /// </summary>
 public class UI_ClickTutorial : MonoBehaviour {
     public GameObject Parent;
@@ -19,5 +19,14 @@ public class UI_ClickTutorial : MonoBehaviour {
         if (!Parent) {
             Destroy(gameObject);
         }
+    }
+
+    // The hint's button.
+    public void Click() {
+        if (Tut != null) {
+            Tut.Done++;
+            GameEnvironment.Save();
+        }
+        Destroy(gameObject);
     }
 }

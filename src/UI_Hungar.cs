@@ -12,6 +12,11 @@ public class UI_Hungar : MonoBehaviour {
             ActiveObj.SetActive(true);
         }
         ActiveObj = null;
+        // Opened from the final statistics: the persistent menu brings them back once the
+        // hangar is gone.
+        if (UI_Wnd_FinalStat.Instance) {
+            MainGUI.Instance.StartCoroutine(UI_Wnd_FinalStat.Instance.WaitHungar());
+        }
     }
 
     // The open hangar, while the HUD waits hidden.

@@ -31,4 +31,9 @@ public class UI_ShowDialog : MonoBehaviour {
         Incoming.SetActive(false);
         ReplicaText.text = LangZone.LangManager.getSRText(Replica.Text);
     }
+
+    // The dialog's close button.
+    public void Close() {
+        Destroy(gameObject);
+    }
 }

@@ -29,7 +29,7 @@ public class FinalTests : Scene, IDisposable
 
     // Fills the empty object fields (arrays with five) as a prefab would: placeholders two levels
     // below, the game's own components filled in turn.
-    static void Wire(Component c)
+    internal static void Wire(Component c)
     {
         foreach (FieldInfo f in c.GetType().GetFields())
         {
@@ -72,13 +72,14 @@ public class FinalTests : Scene, IDisposable
         window.AddComponent<Canvas>();
         w = window.AddComponent<UI_Wnd_FinalStat>();
         Wire(w);
+        w.FullStar = new Sprite { name = "Star" };
         w.ProgressCountersTime = w.ProgressBarTimeShow = w.ProgressBarSpeedDown = 0.5f;
         EngineHost.RegisterScene("MainMenu", 0, null);
         EngineHost.RegisterScene("hungar", 1, () => new GameObject("Hangar").AddComponent<UI_Hungar>());
         EngineHost.RegisterScene("Stage1", 2, () => {
             GameGUI hud = Wired<GameGUI>(new GameObject("HUD"));
             hud.FinalStat = window;
-            new GameObject("Camera").AddComponent<CameraSlider>();
+            new GameObject("Camera").AddComponent<CameraSlider>().ExitTime = 0;
         });
         EngineHost.RegisterScene("Stage1Hard", 3, null);
         menu = Wired<MainGUI>(new GameObject("MainGUI"));
@@ -126,6 +127,7 @@ public class FinalTests : Scene, IDisposable
         Assert.False(kills.Progress.transform.parent.parent.gameObject.activeSelf);
         Assert.True(kills.transform.Find("NoMission(Clone)") && menu.Rank_UI.NewRank.activeSelf);
         Assert.Equal("1", menu.Rank_UI.Rank.text);
+        Assert.True(w.Progress[0].sprite && w.Progress[0].sprite != w.FullStar && !w.Progress[1].sprite);
         // The scores mission (one run) went back to 0, the coins one stays filled to its share.
         Assert.True(w.MissionTab.Missions[1].Progress.fillAmount == 0 && w.MissionTab.Missions[2].Progress.fillAmount == 0.24f);
 
@@ -138,7 +140,9 @@ public class FinalTests : Scene, IDisposable
         GameEnvironment.Load();
         Assert.True(GameEnvironment.DataBase.Stages[0].Missions[0].Done == false && GameEnvironment.Rank == 1);
         GameEnvironment.DataBase.Stages[0].LoadMissions(ChallengeTabType.Easy);
+        // The kills mission done, the scores mission's short run not kept for the next one.
         Assert.True(GameEnvironment.DataBase.Stages[0].Missions[0].Done && GameEnvironment.DataBase.Stages[0].MissionsProgress() == 1);
+        Assert.Equal(0, GameEnvironment.DataBase.Stages[0].Missions[1].Progress);
     }
 
     [Fact]
@@ -180,8 +184,10 @@ public class FinalTests : Scene, IDisposable
         w.ToHungar();
         EngineHost.Run(2);
         Assert.True(Application.loadedLevelName == "hungar" && UI_Hungar.Instance && !GameGUI.Instance.gameObject.activeSelf);
-        // Back from the hangar the HUD shows again, as WaitHungar does.
-        GameGUI.Instance.gameObject.SetActive(true);
+        // The hangar left for another level: the HUD and the final statistics show again.
+        Application.LoadLevel("EmptyScene");
+        EngineHost.RunFrame(0.1f);
+        Assert.True(GameGUI.Instance.gameObject.activeSelf && w.isActiveAndEnabled);
         GameEnvironment.Energy = 7;
         w.StartStage();
         EngineHost.Run(3);

@@ -103,7 +103,7 @@ public class MenuTests : Scene, IDisposable
     public void MainMenu_StaysWiresSignsInAndRunsItsButtons()
     {
         GameEnvironment.Coins = 123;
-        GameEnvironment.Scores = 45;
+        GameEnvironment.Crystals = 45;
         MainGUI m = Menu();
         EngineHost.RunFrame(0.1f);
         Assert.True(m == MainGUI.Instance && m.IAP_Shop == UI_Wnd_IAP.Instance && m.LabComplete.activeSelf);

@@ -52,6 +52,7 @@ public class StageTests : Scene
         g.UICamera = Add<Camera>("UICamera", g.transform);
         g.pause = Prefab<Canvas>("Pause").gameObject;
         g.FinalStat = Prefab<Canvas>("FinalStat").gameObject;
+        FinalTests.Wire(g.FinalStat.AddComponent<UI_Wnd_FinalStat>());
         return g;
     }
 
@@ -148,7 +149,7 @@ public class StageTests : Scene
         Assert.True(UI_ShowDialog.IsShow && shown.NoIncoming && !shown.NoStartTime);
         Assert.StartsWith("Pilot, the convoy", shown.ReplicaText.text);
         Assert.False(GameEnvironment.GetDialogReplica("Intro1").Show);
-        Object.Destroy(shown.gameObject);
+        shown.Close();
         EngineHost.Run(0.2f);
         Assert.True(!first && first.gameObject && !UI_ShowDialog.IsShow);
         EngineHost.Run(1.2f);
@@ -159,7 +160,7 @@ public class StageTests : Scene
         GameEnvironment.Save();
         GameEnvironment.Load();
         GameEnvironment.GetDialogReplica("Boss1").DontShow = true;
-        Object.Destroy(Object.FindObjectOfType<UI_ShowDialog>().gameObject);
+        Object.FindObjectOfType<UI_ShowDialog>().Close();
         ShowDialog[] again = { Dialog("Intro1", 0), Dialog("Boss1", 0), Dialog("None", 0) };
         EngineHost.Run(0.2f);
         Assert.False(UI_ShowDialog.IsShow || again[0] || again[1] || again[2]);
@@ -195,10 +196,12 @@ public class StageTests : Scene
         EngineHost.Run(0.2f);
         UI_ClickTutorial hint = m.transform.Find("Hint(Clone)").GetComponent<UI_ClickTutorial>();
         Assert.True(hint.Parent == tutor.gameObject && !tutor);
-        Tut("ForceTouch").Done = 1;
+        // Tapped, the hint goes and does not come back on the next start.
+        hint.Click();
+        GameEnvironment.Load();
         tutor = ForceTutor();
         EngineHost.RunFrame(0.1f);
-        Assert.False(tutor.gameObject);
+        Assert.False(tutor.gameObject || hint);
     }
 
     [Fact]
@@ -251,8 +254,12 @@ public class StageTests : Scene
     IEnumerator Tap() { while (true) { tapTicks++; yield return null; } }
 
     [Fact]
-    public void GameOver_WaitsThenPlaysTheShipsExit()
+    public void GameOver_WaitsThenPlaysTheShipsExitBeforeTheFinalStatistics()
     {
+        GameObject shipPrefab = EngineHost.Prefab("Ship1");
+        shipPrefab.AddComponent<ShipContol>();
+        EngineHost.RegisterPrefab("Ships/Ship1", shipPrefab);
+        GameEnvironment.MenuActiveStage = GameEnvironment.DataBase.Stages[0];
         GameGUI g = Hud();
         g.gameObject.SetActive(true);
         TapControl tap = Add<TapControl>("Tap");
@@ -293,5 +300,8 @@ public class StageTests : Scene
         Assert.True(move.transform.position.z > 10 && move.transform.position.x == 0);
         EngineHost.Run(0.6f);
         Assert.False(move);
+        Assert.Equal(string.Empty, Application.loadedLevelName);
+        EngineHost.Run(1.2f);
+        Assert.True(Application.loadedLevelName == "EmptyScene" && UI_Wnd_FinalStat.Instance);
     }
 }

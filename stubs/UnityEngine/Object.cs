@@ -69,8 +69,10 @@ namespace UnityEngine
         }
 
         // Deep copy of a GameObject hierarchy; references inside the copy point into the copy.
+        // An asset that is neither a GameObject nor a Component (a sprite) is copied as it is.
         private static Object Clone(Object original)
         {
+            if (!(original is GameObject || original is Component)) return (Object)original.MemberwiseClone();
             GameObject source = original is GameObject g ? g : ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
