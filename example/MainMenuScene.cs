@@ -15,10 +15,7 @@ public static class MainMenuScene
 {
     public static MainGUI Build(Action sceneObjects)
     {
-        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        int port = ((IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
+        int port = FreePort();
         GameServer.Program.Start(port);
         Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port + "/nn/");
         Action scene = () => {
@@ -103,7 +100,17 @@ public static class MainMenuScene
             + (m.ScoreWarning.activeSelf ? " score-hint" : "") + " windows:" + (windows == string.Empty ? " none" : windows);
     }
 
-    private static T Add<T>(Transform parent, string name) where T : Component
+    /// <summary>A free port of 127.0.0.1.</summary>
+    public static int FreePort()
+    {
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        return port;
+    }
+
+    public static T Add<T>(Transform parent, string name) where T : Component
     {
         GameObject go = new GameObject(name);
         go.transform.SetParent(parent);

@@ -8,7 +8,7 @@ using UnityEngine;
 /// Plays the engine's part: builds a scene that holds the event's AlertController and its debug
 /// panel, runs frames, and presses the panel's buttons named on the command line, in order.
 /// When the game asks for an event, it is handed one as the game server would: event 1, an
-/// hour long, with two prize stairs.
+/// hour long, with two prize stairs; the scores the game hands over for it are logged.
 /// With "menu" first, it also plays the main menu scene (MainMenuScene): the later names that are
 /// MainGUI's buttons (Lab, Tech, ShowSettings, ShowHungar, GoSurvival, EnegryButton, ShowIAP_Coins,
 /// ShowIAP_Crystal, ShowIAP_Chest, ShowIAP_Restore, RankButton, ScoreBtn) are pressed on it,
@@ -24,6 +24,7 @@ public static class Program
             { 0, new Prize { idid = 1, cost_scores = 100, path = "Prizes/1", ccount = 5 } },
             { 1, new Prize { idid = 2, cost_scores = 300, path = "Prizes/2", ccount = 1 } },
         });
+        AlertController.onSendAlertScores += (alert, scores, prize) => Debug.Log("Scores handed over: event " + alert + " scores " + scores + " prize " + prize);
         Action alertPanel = () => new GameObject("Alert").AddComponent<AlertController>();
         MainGUI menu = args.Length > 0 && args[0] == "menu" ? MainMenuScene.Build(alertPanel) : null;
         if (!menu) alertPanel();

@@ -81,7 +81,7 @@ public static class StageScene
 
     // Fills the component's empty object fields (arrays with five) as its prefab would, with
     // placeholders two levels below it; the game's own components are filled in turn.
-    static T Wire<T>(T c) where T : Component
+    public static T Wire<T>(T c) where T : Component
     {
         foreach (FieldInfo f in c.GetType().GetFields())
         {

@@ -36,7 +36,7 @@ public class DataBase {
     };
 
     // The ship mods and cores that boxes hold, in ModsType and CoreType order, and the
-    // marks the final statistics put over a mission (prefabs the host registers).
+    // marks the final statistics put over a mission (prefabs under Resources).
     public Modificator[] ModList = {
         new Modificator { Type = ModsType.DoubleGun },
         new Modificator { Type = ModsType.Shield },

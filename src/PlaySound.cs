@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A sound of the game. The engine stand-in has no audio output, so it keeps whether it plays.
+/// A sound of the game: Play starts it, Stop stops it, and isPlaying says whether it plays.
 /// </summary>
 public class PlaySound : MonoBehaviour
 {

@@ -6,6 +6,11 @@ using Xunit;
 
 public class AlertTests : Scene
 {
+    public AlertTests()
+    {
+        FreshProcess();
+    }
+
     private static Dictionary<int, Prize> TwoStairs()
     {
         return new Dictionary<int, Prize> {
@@ -14,14 +19,19 @@ public class AlertTests : Scene
         };
     }
 
-    // What a new process has before it loads anything.
+    // What a new process has before it loads anything: every field the save holds forgotten.
     private static void FreshProcess()
     {
         AlertAlert.idid = -1;
         AlertAlert.name = string.Empty;
+        AlertAlert.description = string.Empty;
         AlertAlert.stairs = null;
+        AlertAlert.prev_index_stair = -1;
         AlertAlert.time_end = -1;
+        AlertAlert.now_relative_seconds = -1;
         AlertAlert.scores = 0;
+        AlertAlert.is_first_upd = true;
+        AlertAlert.numnum = 0;
     }
 
     private static int Raised(Action act)
@@ -43,11 +53,17 @@ public class AlertTests : Scene
         Assert.Equal("Protect the convoy until it reaches the gate", AlertAlert.description);
         Assert.Equal("Captain", AlertAlert.stairs[1].name);
         Assert.True(File.Exists(Path.Combine(SaveFolder, "acf545.dat")));
+        AlertAlert.prev_index_stair = 0;
+        AlertAlert.numnum = 4;
+        AlertAlert.is_first_upd = false;
+        AlertController.addScores(120);
+        double received = AlertAlert.now_relative_seconds;
 
         FreshProcess();
         Assert.Equal(0, Raised(AlertController.initInit));
-        Assert.Equal(1, AlertAlert.idid);
-        Assert.Equal("p2", AlertAlert.stairs[1].path);
+        Assert.Equal(new object[] { 1, "Ant Bear", "Protect the convoy until it reaches the gate", "p2", 0, 3600.0, received, 120, false, 4 },
+            new object[] { AlertAlert.idid, AlertAlert.name, AlertAlert.description, AlertAlert.stairs[1].path, AlertAlert.prev_index_stair, AlertAlert.time_end,
+                AlertAlert.now_relative_seconds, AlertAlert.scores, AlertAlert.is_first_upd, AlertAlert.numnum });
         Assert.InRange(AlertController.getAlertTimeToEnd(), 3598, 3600);
 
         // Exactly at the end counts as ended, and a broken save counts as none.
@@ -106,24 +122,38 @@ public class AlertTests : Scene
     {
         new GameObject("Alert").AddComponent<AlertController>();
         AlertController.getAlertById(1, "600", TwoStairs());
+        List<string> sent = new List<string>();
+        AlertController.sendAlertScores handler = (alert, scores, prize) => sent.Add(alert + "/" + scores + "/" + prize);
+        AlertController.onSendAlertScores += handler;
         StringWriter log = new StringWriter();
         TextWriter console = Console.Out;
         Console.SetOut(log);
+        Action<string> press = button => { EngineHost.PressButton(button); EngineHost.RunFrame(0.1f); };
+        int asked;
         try
         {
-            foreach (string button in new[] { "Add50Scores", "Add50Scores", "SendScores", "GetTime", "ShowAlert", "LoadAlert", "InitAlert", "SendScores 1220", "ReloadAlert" })
-            {
-                EngineHost.PressButton(button);
-                EngineHost.RunFrame(0.1f);
-            }
+            foreach (string button in new[] { "Add50Scores", "Add50Scores", "SendScores", "GetTime", "ShowAlert" })
+                press(button);
+            FreshProcess();
+            press("LoadAlert");
+            Assert.True(AlertAlert.idid == 1 && AlertAlert.scores == 100 && AlertAlert.prev_index_stair == 0 && AlertAlert.numnum == 1);
+            press("SendScores 1220");
+            press("ReloadAlert");
+            Assert.Equal(-1, AlertAlert.idid);
+            asked = Raised(() => press("InitAlert"));
         }
-        finally { Console.SetOut(console); }
+        finally
+        {
+            Console.SetOut(console);
+            AlertController.onSendAlertScores -= handler;
+        }
         string text = log.ToString();
         Assert.Contains("ADD PRZ: id:: 1 ccount:: 5", text);
-        Assert.Contains("GetTime: 59", text);
+        Assert.Contains("GetTime: 599" + Environment.NewLine, text);
         Assert.Contains("scores: 100 relat seconds:", text);
         Assert.Contains("prevStairs: 0", text);
-        Assert.Equal(-1, AlertAlert.idid);
+        Assert.Equal(new[] { "1/1220/False" }, sent);
+        Assert.Equal(1, asked);
     }
 
     [Fact]

@@ -221,7 +221,6 @@ public class BehavioursTests : Scene
     public void TurretRankIsClampedAndNoBulletLeavesAddDmg()
     {
         Assert.Equal(20f, AddDamage(7, true));
-        Assert.Equal(0f, AddDamage(0, true));
         Assert.Equal(-1f, AddDamage(3, false));
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -20,38 +19,11 @@ public class FinalTests : Scene, IDisposable
         LDController.onAddPrizeLDToPlayer -= UI_Win_LeaderBoard.onAddPrizeLDToPlayer;
     }
 
-    static GameObject Child(Transform parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent);
-        return go;
-    }
-
-    // Fills the empty object fields (arrays with five) as a prefab would: placeholders two levels
-    // below, the game's own components filled in turn.
-    internal static void Wire(Component c)
-    {
-        foreach (FieldInfo f in c.GetType().GetFields())
-        {
-            Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-            if (f.IsStatic || f.GetValue(c) != null || t != typeof(GameObject) && !t.IsSubclassOf(typeof(Component))) continue;
-            Array items = Array.CreateInstance(t, f.FieldType.IsArray ? 5 : 1);
-            for (int i = 0; i < items.Length; i++)
-            {
-                GameObject leaf = Child(Child(Child(c.transform, f.Name + i).transform, "Panel").transform, f.Name);
-                object v = t == typeof(GameObject) ? leaf : leaf.GetComponent(t) ?? leaf.AddComponent(t);
-                if (t.Assembly == typeof(MainGUI).Assembly && v is Component) Wire((Component)v);
-                items.SetValue(v, i);
-            }
-            f.SetValue(c, f.FieldType.IsArray ? items : items.GetValue(0));
-        }
-    }
-
     static T Wired<T>(GameObject go) where T : Component
     {
         go.SetActive(false);
         T c = go.AddComponent<T>();
-        Wire(c);
+        StageScene.Wire(c);
         go.SetActive(true);
         return c;
     }
@@ -71,7 +43,7 @@ public class FinalTests : Scene, IDisposable
         GameObject window = EngineHost.Prefab("FinalStat");
         window.AddComponent<Canvas>();
         w = window.AddComponent<UI_Wnd_FinalStat>();
-        Wire(w);
+        StageScene.Wire(w);
         w.FullStar = new Sprite { name = "Star" };
         w.ProgressCountersTime = w.ProgressBarTimeShow = w.ProgressBarSpeedDown = 0.5f;
         EngineHost.RegisterScene("MainMenu", 0, null);

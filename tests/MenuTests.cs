@@ -21,81 +21,15 @@ public class MenuTests : Scene, IDisposable
 
     public void Dispose()
     {
+        // The menu's online objects leave the game server's events, as they do when the menu goes.
+        foreach (InstLD online in UnityEngine.Object.FindObjectsOfType<InstLD>()) UnityEngine.Object.DestroyImmediate(online.gameObject);
         Console.SetOut(console);
         Social.SignInWorks = false;
         LDController.onAddPrizeLDToPlayer -= UI_Win_LeaderBoard.onAddPrizeLDToPlayer;
     }
 
-    static T Add<T>(Transform parent, string name) where T : Component
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent);
-        return go.GetComponent<T>() ?? go.AddComponent<T>();
-    }
-
-    static GameObject Window(string name)
-    {
-        GameObject w = EngineHost.Prefab(name);
-        w.AddComponent<Canvas>();
-        return w;
-    }
-
-    static UI_Timer Timer(MainGUI m, string done)
-    {
-        UI_Timer t = Add<UI_Timer>(m.transform, done);
-        t.Art = new GameObject("Art");
-        t.Art.transform.SetParent(t.transform);
-        t.TimeText = Add<Text>(t.transform, "Time");
-        t.DoneTarget = m.gameObject;
-        t.DoneMessage = done;
-        return t;
-    }
-
-    static MainGUI Menu()
-    {
-        for (int i = 1; i <= 3; i++)
-        {
-            GameObject ship = EngineHost.Prefab("Ship" + i);
-            ship.AddComponent<ShipContol>().MainPic = new Sprite { name = "Pic" + i };
-            EngineHost.RegisterPrefab("Ships/Ship" + i, ship);
-        }
-        EngineHost.RegisterPrefab("MainMenuWindows/Baner Sale", EngineHost.Prefab("Baner Sale"));
-        MainGUI m = new GameObject("MainGUI").AddComponent<MainGUI>();
-        Transform t = m.transform;
-        m.MainMenu = Add<Canvas>(t, "Menu");
-        m.MainMenu.worldCamera = m.UI2Camera = Add<Camera>(t, "UICamera");
-        Transform bar = new GameObject("Bar").transform;
-        bar.SetParent(t);
-        m.Top = Add<UI_Pnl_Top>(bar, "Top");
-        m.TopCoCr = Add<UI_Pnl_Top>(bar, "TopCoCr");
-        m.TopCoCrEn = Add<UI_Pnl_Top>(bar, "TopCoCrEn");
-        m.Coins_UI = new[] { Add<Text>(t, "Coins") };
-        m.Crystal_UI = new[] { Add<Text>(t, "Crystals") };
-        m.Rank_UI = Add<UI_Pnl_Rank>(t, "Rank");
-        m.Rank_UI.Rank = Add<Text>(t, "RankText");
-        m.tp = Add<UI_TechPanel>(t, "Tech");
-        m.tp.gameObject.SetActive(false);
-        m.Settings = Window("Settings");
-        m.LabWin = Window("Lab");
-        m.SurvivalInfo = Window("Survival");
-        m.InDevelopment = Add<Transform>(t, "InDev").gameObject;
-        m.InDevelopment.SetActive(false);
-        m.MishaPref = EngineHost.Prefab("Misha");
-        m.IAP_Shop = Add<UI_Wnd_IAP>(t, "IAP");
-        m.IAP_Shop.CoinShop = Add<Transform>(m.IAP_Shop.transform, "CoinShop").gameObject;
-        m.IAP_Shop.CrystalShop = Add<Transform>(m.IAP_Shop.transform, "CrystalShop").gameObject;
-        m.IAP_Shop.BoxShop = Add<Transform>(m.IAP_Shop.transform, "BoxShop").gameObject;
-        m.IAP_Shop.gameObject.SetActive(false);
-        m.MainSound = m.ButtonSound = Add<PlaySound>(t, "Sound");
-        m.ShopTimer = Timer(m, "ShopTimerDone");
-        m.SaleTimer = Timer(m, "StopSale");
-        m.LabComplete = Add<Transform>(t, "LabComplete").gameObject;
-        m.ScoreWarning = Add<Transform>(t, "ScoreWarning").gameObject;
-        m.ShipPic = Add<Image>(t, "ShipPic");
-        m.NewMods = Add<Transform>(t, "NewMods").gameObject;
-        m.LoadingScreenPref = EngineHost.Prefab("Loading");
-        return m;
-    }
+    // The menu scene as the example builds it, with no scene objects of its own.
+    static MainGUI Menu() { return MainMenuScene.Build(() => { }); }
 
     static int Count(string name) { return Array.FindAll(UnityEngine.Object.FindObjectsOfType<Transform>(), x => x.name == name).Length; }
 
@@ -108,7 +42,7 @@ public class MenuTests : Scene, IDisposable
         EngineHost.RunFrame(0.1f);
         Assert.True(m == MainGUI.Instance && m.IAP_Shop == UI_Wnd_IAP.Instance && m.LabComplete.activeSelf);
         Assert.Equal("0000123 0000045", m.Coins_UI[0].text + " " + m.Crystal_UI[0].text);
-        Assert.Equal("Pic1", m.ShipPic.sprite.name);
+        Assert.Equal("Ship1 picture", m.ShipPic.sprite.name);
         Assert.Equal(1, Count("Misha(Clone)"));
         Assert.DoesNotContain("GC login is OK", log.ToString());
 
@@ -133,22 +67,22 @@ public class MenuTests : Scene, IDisposable
         m.ShowIAP_Chest();
         Assert.True(m.IAP_Shop.BoxShop.activeSelf);
         m.GoSurvival();
-        Assert.Null(m.transform.Find("Survival(Clone)"));
+        Assert.Null(m.transform.Find("SurvivalInfo(Clone)"));
         GameEnvironment.UnlockStages = true;
         m.GoSurvival();
-        Assert.NotNull(m.transform.Find("Survival(Clone)"));
+        Assert.NotNull(m.transform.Find("SurvivalInfo(Clone)"));
         foreach (string e in new[] { "MM_BT_LAB", "MM_BT_SETT", "MM_BT_ENERG", "MM_BT_SH_CRYSTALS", "MM_BT_SHOP", "MM_BT_SURVIVAL" })
             Assert.Contains("Flurry event: " + e, log.ToString());
 
         GameEnvironment.MenuActiveStage = GameEnvironment.DataBase.Stages[0];
-        Text nom = Add<Text>(m.transform, "StageInfo");
+        Text nom = MainMenuScene.Add<Text>(m.transform, "StageInfo");
         nom.gameObject.SetActive(false);
         nom.gameObject.AddComponent<UI_Wnd_StageInfo>().Nom = nom;
         nom.gameObject.SetActive(true);
         Assert.Equal("1", nom.text);
         m.ShowHungar();
         EngineHost.Run(0.5f);
-        Assert.Equal(1, Count("Loading(Clone)"));
+        Assert.Equal(1, Count("LoadingScreen(Clone)"));
         Assert.Equal(string.Empty, Application.loadedLevelName);
         EngineHost.Run(1f);
         Assert.Equal("hungar", Application.loadedLevelName);

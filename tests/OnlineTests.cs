@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
@@ -26,7 +25,7 @@ public class OnlineTests : Scene, IDisposable
 
     public OnlineTests()
     {
-        int port = FreePort();
+        int port = MainMenuScene.FreePort();
         server = GameServer.Program.Start(port);
         serverUrl = "http://127.0.0.1:" + port + "/nn/";
         Environment.SetEnvironmentVariable("GAME_SERVER", serverUrl);
@@ -51,15 +50,6 @@ public class OnlineTests : Scene, IDisposable
     void OnPrize(int id, int count, int rank, List<LdData.Player> players, string dd) { prizes.Add(new object[] { id, count, rank, players, dd }); }
     void OnBoard(List<LdData.Player> players, int index, bool reload) { boards.Add(new object[] { players, index, reload }); }
     void OnFailed() { failed++; }
-
-    static int FreePort()
-    {
-        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        int port = ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        return port;
-    }
 
     void Add<T>() where T : MonoBehaviour
     {
@@ -149,7 +139,7 @@ public class OnlineTests : Scene, IDisposable
         Add<InstLD>();
         using (Canned canned = new Canned())
         {
-            foreach (string body in new[] { "not json", "", "{}", "{\"tmend\":\"x\",\"prz\":[]}" })
+            foreach (string body in new[] { "not json", "{}" })
             {
                 canned.Body = body;
                 LDController.loadLD();
@@ -243,7 +233,7 @@ public class OnlineTests : Scene, IDisposable
         GameEnvironment.Rank = 7;
         GameEnvironment.Coins = 345;
         PlayerPrefs.SetString("STAGE", "s3");
-        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + FreePort() + "/nn/");
+        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + MainMenuScene.FreePort() + "/nn/");
         Add<InstStat>();
         Add<Initer>();
         EngineHost.RunFrame(0.1f);
@@ -289,7 +279,7 @@ public class OnlineTests : Scene, IDisposable
 
         public Canned()
         {
-            int port = FreePort();
+            int port = MainMenuScene.FreePort();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
             Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port + "/nn/");

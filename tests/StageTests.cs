@@ -52,7 +52,7 @@ public class StageTests : Scene
         g.UICamera = Add<Camera>("UICamera", g.transform);
         g.pause = Prefab<Canvas>("Pause").gameObject;
         g.FinalStat = Prefab<Canvas>("FinalStat").gameObject;
-        FinalTests.Wire(g.FinalStat.AddComponent<UI_Wnd_FinalStat>());
+        StageScene.Wire(g.FinalStat.AddComponent<UI_Wnd_FinalStat>());
         return g;
     }
 

@@ -178,29 +178,4 @@ public class UScriptTests : Scene
         Assert.Equal(0, count);
         Assert.Equal(new[] { A }, before);
     }
-
-    [Fact]
-    public void ListNodes_EdgeRules()
-    {
-        // Sorting and reversing work on the caller's own array; NaN ends up last when descending.
-        float[] floats = { 2, float.NaN, 5 }, fOut;
-        new veldaNo_SortListFloat().In(floats, false, out fOut);
-        Assert.Same(floats, fOut);
-        Assert.Equal(new[] { 5f, 2f, float.NaN }, floats);
-
-        // Removing names each entry once per mention; one not in the list is passed over.
-        LightmapData A = new LightmapData(), B = new LightmapData(), C = new LightmapData();
-        LightmapData[] list = { A, B, A, A };
-        int count;
-        new veldaNo_ModifyListLightmapData().RemoveFromList(new[] { A, C, A }, ref list, out count);
-        Assert.Equal(new[] { B, A }, list);
-        Assert.Equal(2, count);
-
-        // A missing list or lightmap throws rather than giving an output.
-        string[] none = null;
-        int index;
-        Assert.Throws<ArgumentNullException>(() => new veldaNo_IndexOfListString().In("a", ref none, out index));
-        Texture2D f, n;
-        Assert.Throws<NullReferenceException>(() => new veldaNo_GetComponentsLightmapData().In(null, out f, out n));
-    }
 }

@@ -11,7 +11,6 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
 using System.Threading;
-using System.Threading.Tasks;
 
 namespace GameServer
 {
@@ -46,7 +45,7 @@ namespace GameServer
             Program server = new Program();
             server.listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             server.listener.Start();
-            Task.Run(server.Serve);
+            new Thread(server.Serve) { IsBackground = true }.Start();
             return server;
         }
 

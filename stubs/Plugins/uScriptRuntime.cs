@@ -71,18 +71,10 @@ public class uScript_MasterComponent : MonoBehaviour
 {
    private static GameObject s_LatestMaster;
 
-   // The master object of the scene: the latest one that woke, or any master still in the scene.
+   // The master object of the scene: the latest one that woke.
    public static GameObject LatestMaster
    {
-      get
-      {
-         if (s_LatestMaster == null)
-         {
-            uScript_MasterComponent master = FindObjectOfType<uScript_MasterComponent>();
-            s_LatestMaster = master != null ? master.gameObject : null;
-         }
-         return s_LatestMaster;
-      }
+      get { return s_LatestMaster; }
    }
 
    void Awake()

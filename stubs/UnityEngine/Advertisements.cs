@@ -1,5 +1,5 @@
 // Stand-in for the Unity Ads service (UnityEngine.Advertisements): no ad network here, every
-// ad shown reports Result (Finished unless a test or the example switches it) at once.
+// ad shown reports Finished at once.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -13,14 +13,11 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        // The stand-in switch.
-        public static ShowResult Result = ShowResult.Finished;
-
         public static void Show(string placementId, ShowOptions options)
         {
-            Debug.Log("Advertisement.Show " + placementId + ": " + Result);
+            Debug.Log("Advertisement.Show " + placementId + ": " + ShowResult.Finished);
             if (options != null && options.resultCallback != null)
-                options.resultCallback(Result);
+                options.resultCallback(ShowResult.Finished);
         }
     }
 }

@@ -27,8 +27,6 @@ namespace UnityEngine
         }
     }
 
-    public partial class Material : Object { }
-
     public partial class Renderer : Component
     {
         public Material[] sharedMaterials = new Material[0];
