@@ -29,7 +29,7 @@ public class EverplayS : MonoBehaviour {
 	}
 
     public static void changeAutoScreenShot(bool is_show) {
-        Everyplay.SharedInstance.FaceCamSetMonitorAudioLevels(is_show);
+        is_auto_screenshot = is_show;
     }
 	
 	void OnDestroy () {

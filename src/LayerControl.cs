@@ -48,22 +48,26 @@ public class LayerControl : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		// Runs the lookup again whenever any layer reference is missing.
-		if (GO_layer0 == null || GO_layer1 == null || GO_layer2 == null)
-			Start();
+		// Looks up again each layer reference that is missing; the subtree is left as it is.
+		if (GO_layer0 == null)
+			GO_layer0=GameObject.Find("_SpawnLocators_0");
+		if (GO_layer1 == null)
+			GO_layer1=GameObject.Find("_SpawnLocators_1");
+		if (GO_layer2 == null)
+			GO_layer2=GameObject.Find("_SpawnLocators_2");
 		// Acts only when a toggle changes, so manual activation in the hierarchy is not
-		// overwritten every frame.
-		if (Layer0 != _layer0)
+		// overwritten every frame; a toggle waits until its locator is found.
+		if (Layer0 != _layer0 && GO_layer0 != null)
 		{
 			GO_layer0.SetActive(Layer0);
 			_layer0 = Layer0;
 		}
-		if (Layer1 != _layer1)
+		if (Layer1 != _layer1 && GO_layer1 != null)
 		{
 			GO_layer1.SetActive(Layer1);
 			_layer1 = Layer1;
 		}
-		if (Layer2 != _layer2)
+		if (Layer2 != _layer2 && GO_layer2 != null)
 		{
 			GO_layer2.SetActive(Layer2);
 			_layer2 = Layer2;

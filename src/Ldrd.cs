@@ -88,6 +88,14 @@ public class Ldrd : MonoBehaviour {
 				this.loadSaveOnlyFromServer(scores, is_false);
 				
 			}
+			else
+			{
+				this.savedOnlyFailed();
+			}
+		}
+		else
+		{
+			this.savedOnlyFailed();
 		}
 	}
 	
@@ -120,6 +128,14 @@ public class Ldrd : MonoBehaviour {
 				this.loadDanFromServer(scores, is_false);
 				
 			}
+			else
+			{
+				sendFailed();
+			}
+		}
+		else
+		{
+			sendFailed();
 		}
 	}
 	
@@ -429,6 +445,7 @@ public class Ldrd : MonoBehaviour {
 				else
 				{
 					readFailed();
+					yield break;
 				}
 				
 				if (dict.ContainsKey ("us"))

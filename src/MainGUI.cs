@@ -207,6 +207,7 @@ public class MainGUI : MonoBehaviour {
         PlayerPrefs.SetInt("CurrentSale", 0);
         PlayerPrefs.SetString("SaleTimer", "0");
         PlayerPrefs.SetString("IapSale" + i.ToString(), "End");
+        GameEnvironment.SaleTimer = 0;
     }
 
     public void OnLevelWasLoaded(int level) {

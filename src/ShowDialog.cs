@@ -27,10 +27,10 @@ public class ShowDialog : MonoBehaviour
         // DelayTimer uses scaled time, so the wait stalls while time scale is 0.
         yield return new WaitForSeconds(DelayTimer);
         GameObject go = MakeDialog();
-        if (NextReplic && go)
+        if (NextReplic)
         {
-            // Polls each frame until the dialog object is destroyed, then enables the next
-            // replica.
+            // Polls each frame until the dialog object, if one was made, is destroyed, then
+            // enables the next replica.
             while (go)
             {
                 yield return null;

@@ -119,9 +119,14 @@ public class UI_Wnd_FinalStat : MonoBehaviour
             MainGUI.Instance.UpdateData();
         }
         StageEnviroment.Win = StageEnviroment.Win || UI_TechPanel.AllWin;
-        AdsController.finalCheckNoneAction(StageEnviroment.Win);
+        // The stage's results are taken on the first enable only; enabled again (back from the
+        // hangar), the window keeps them.
+        if (_stage == null)
+        {
+            AdsController.finalCheckNoneAction(StageEnviroment.Win);
 
-        UpdateData();
+            UpdateData();
+        }
 
        
         if (CameraSlider.Instance && CameraSlider.Instance.HideOnFinalCheck != null && CameraSlider.Instance.HideOnFinalCheck.Length > 0)
@@ -143,6 +148,9 @@ public class UI_Wnd_FinalStat : MonoBehaviour
     {
         if (UI_Energy.Instance)
             UI_Energy.Instance.OnDisable();
+        AdsFinalCheck.onHHBanerToShow -= ShowBaner;
+        AdsFinalCheck.onRateUsToShow -= ShowRate;
+        AdsFinalCheck.onAdsToShow -= onShowAds;
     }
     // Функция обновляет информацию водиалоге
     void UpdateData()
@@ -498,7 +506,9 @@ public class UI_Wnd_FinalStat : MonoBehaviour
     // Действие при закрытии окна финальнй статистики
     public void ToMainMenu()
     {
-        inHyper = false;
+        if (inHyper)
+            return;
+        inHyper = true;
         FlurryMain.finalCheckXClose(_stage.idx);
         StopAllCoroutines();
         StartCoroutine(Close());
@@ -603,6 +613,7 @@ public class UI_Wnd_FinalStat : MonoBehaviour
         if (UpdStgMiss)
         {
             _stage.UpdateMissionProgress();
+            UpdStgMiss = false;
         }
         if (GameEnvironment.Energy < StageEnviroment.Current.EnergyCost)
         {
@@ -678,7 +689,8 @@ public class UI_Wnd_FinalStat : MonoBehaviour
     // Переход в ангар
     public void ToHungar()
     {
-        inHyper = false;
+        if (inHyper)
+            return;
         MainGUI.Instance.ShowHungar(null);
         GameGUI.Instance.gameObject.SetActive(false);
     }

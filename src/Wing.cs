@@ -145,10 +145,10 @@ public class Wing : MonoBehaviour
 		}
 		else
 		{
-			// Vector3.Angle is never negative and Mathf.Sign(0) is 1, so TekAngle rises one degree
-			// per frame until it is clamped at MaxAngle.
-			float _ang=Vector3.Angle(_forward, transform.forward);
-            TekAngle += Mathf.Sign(_ang);
+			// The turn's side gives the angle its sign, so the bank grows one degree per frame
+			// toward it, up to MaxAngle; while the heading holds, the bank eases back to level.
+			float _ang=_forward == transform.forward ? 0 : Vector3.Angle(_forward, transform.forward) * Mathf.Sign(Vector3.Cross(_forward, transform.forward).y);
+            TekAngle = _ang == 0 ? Mathf.MoveTowards(TekAngle, 0, 1) : TekAngle + Mathf.Sign(_ang);
             TekAngle = Mathf.Clamp(TekAngle, -MaxAngle, MaxAngle);
             // Subtracting the current z first sets the roll to exactly -TekAngle.
             transform.Rotate(Vector3.forward, -transform.rotation.eulerAngles.z- TekAngle);

@@ -333,7 +333,7 @@ public class veldaNo_SortListInt : uScriptLogic
 		{
 			Array.Sort(sorted, delegate(int a, int b)
 			{
-				return b - a;
+				return b.CompareTo(a);
 			});
 		}
 	}

@@ -6,7 +6,7 @@ using System.Security.Cryptography;
 public class serverConnector
 {
     // The game server's base address: the setting GAME_SERVER when it is set, else the game's own.
-    private const string DEFAULT_SERVER = "http://203.0.113.10/nn/";
+    private const string DEFAULT_SERVER = "https://203.0.113.10/nn/";
 
     public static string serverUrl
     {

@@ -36,6 +36,9 @@ public class BehavioursTests : Scene
         Assert.True(Everyplay.Metadata.ContainsKey("date"));
         EverplayS.showRecordWindow();
         Assert.True(EverplayS.is_window_evp_close);
+        EverplayS.changeAutoScreenShot(false);
+        Assert.False(EverplayS.is_auto_screenshot);
+        EverplayS.changeAutoScreenShot(true);
 
         s.startRandScreenShot();
         EngineHost.Run(EverplayS.rand_screen_val - 0.5f, 0.25f);
@@ -153,6 +156,18 @@ public class BehavioursTests : Scene
         lc.HidePath = false;
         EngineHost.RunFrame(0.1f);
         Assert.All(l.Append(path), o => Assert.True(o.activeSelf));
+
+        // A missing locator is looked up again without undoing the hidden path; its toggle
+        // waits until it is found.
+        Object.DestroyImmediate(l[2]);
+        lc.HidePath = true;
+        lc.Layer2 = false;
+        EngineHost.RunFrame(0.1f);
+        EngineHost.RunFrame(0.1f);
+        Assert.False(path.activeSelf || l[0].activeSelf);
+        GameObject late = new GameObject("_SpawnLocators_2");
+        EngineHost.RunFrame(0.1f);
+        Assert.False(late.activeSelf);
     }
 
     [Fact]

@@ -104,6 +104,7 @@ public class FinalTests : Scene, IDisposable
         Assert.True(w.MissionTab.Missions[1].Progress.fillAmount == 0 && w.MissionTab.Missions[2].Progress.fillAmount == 0.24f);
 
         w.ToMainMenu();
+        w.ToMainMenu();
         EngineHost.Run(2);
         Assert.Equal("MainMenu", Application.loadedLevelName);
         Assert.True(!GameGUI.Instance && StageEnviroment.Current == null && menu.MainMenu.gameObject.activeSelf);
@@ -147,7 +148,7 @@ public class FinalTests : Scene, IDisposable
         GameEnvironment.DataBase.Stages[0].type = ChallengeTabType.Hard;
         GameEnvironment.DataBase.Stages[0].HardLevel = "Stage1Hard";
         GameEnvironment.Energy = 4;
-        EndStage(() => { }, 1);
+        EndStage(() => StageEnviroment.Scores = 100, 1);
         w.StartStage();
         Assert.True(menu.IAP_Shop.CoinShop.activeSelf && menu.IAP_Shop.Source == CrystalShopOpen.FinalEnergyLow);
         Assert.True(w.Splash.Splash.gameObject.activeSelf && w.Splash.Splash.color == Color.red);
@@ -160,8 +161,11 @@ public class FinalTests : Scene, IDisposable
         Application.LoadLevel("EmptyScene");
         EngineHost.RunFrame(0.1f);
         Assert.True(GameGUI.Instance.gameObject.activeSelf && w.isActiveAndEnabled);
+        // Shown again, it keeps the stage's results; a close after the replay is too late.
+        Assert.Equal(100, GameEnvironment.LoadInt("Stage1Hard_LastScore"));
         GameEnvironment.Energy = 7;
         w.StartStage();
+        w.ToMainMenu();
         EngineHost.Run(3);
         Assert.Equal("Stage1Hard", Application.loadedLevelName);
         Assert.True(GameEnvironment.Energy == 2 && !GameGUI.Instance);

@@ -222,6 +222,13 @@ public class OnlineTests : Scene, IDisposable
             canned.Status = 500;
             TopScores.readScores(500);
             Until(() => failed == 4);
+            // Without a key: the key request fails, or its answer has no key.
+            LoginMailManager.key_serv_pass = string.Empty;
+            TopScores.saveScores(500, false);
+            Until(() => failed == 5);
+            canned.Status = 200;
+            TopScores.sendScores(500, false);
+            Until(() => failed == 6);
         }
         Assert.Empty(boards);
     }

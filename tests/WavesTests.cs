@@ -57,6 +57,35 @@ public class WavesTests : Scene
         return r;
     }
 
+    // A wing flying down the z axis: six legs of 3 turning 15 degrees each toward +x (side 1) or
+    // -x (side -1), then a straight leg of 60.
+    static Wing Approach(float side)
+    {
+        Vector3 at = new Vector3(0, 0, 100);
+        List<Transform> wp = new List<Transform> { Child("wp", null) };
+        wp[0].position = at;
+        for (int i = 1; i <= 7; i++)
+        {
+            float a = Mathf.Min(i, 6) * 15 * side * Mathf.Deg2Rad;
+            at += new Vector3(Mathf.Sin(a), 0, -Mathf.Cos(a)) * (i < 7 ? 3 : 60);
+            wp.Add(Child("wp", null));
+            wp[i].position = at;
+        }
+        PathManager p = new GameObject("path").AddComponent<PathManager>();
+        p.waypoints = wp.ToArray();
+        GameObject go = new GameObject("wing");
+        hoMove m = go.AddComponent<hoMove>();
+        m.orientToPath = true;
+        m.speed = 40;
+        Wing w = go.AddComponent<Wing>();
+        w.ParentTo = new List<GameObject>();
+        m.SetPath(p);
+        m.initMassage();
+        return w;
+    }
+
+    static float Roll(Wing w) { float z = w.transform.rotation.eulerAngles.z; return z > 180 ? z - 360 : z; }
+
     static MoveSpeed Step(float time, float bonus) { return new MoveSpeed { time = time, MinSpeed = bonus, MaxSpeed = bonus }; }
     static Wing[] Wings() { return Object.FindObjectsOfType<Wing>(); }
     static float Scale(Wing w) { return w.GetComponent<hoMove>().tween.timeScale; }
@@ -197,5 +226,17 @@ public class WavesTests : Scene
         Object.Destroy(a.GetComponentInChildren<NPCControl>().gameObject);
         EngineHost.Run(0.2f);
         Assert.True(mixed == null);
+    }
+
+    [Fact]
+    public void ApproachBanksTowardEachTurnAndLevelsOutFlyingStraight()
+    {
+        Wing toPlusX = Approach(1), toMinusX = Approach(-1);
+        EngineHost.Run(0.4f);
+        Assert.True(Roll(toPlusX) > 0 && Roll(toMinusX) < 0, Roll(toPlusX) + " " + Roll(toMinusX));
+        Assert.Equal(Roll(toPlusX), -Roll(toMinusX), 3);
+        EngineHost.Run(1f);
+        Assert.Equal(0, Roll(toPlusX), 3);
+        Assert.Equal(0, Roll(toMinusX), 3);
     }
 }

@@ -69,8 +69,8 @@ namespace GameServer
                 byte[] bytes = Encoding.UTF8.GetBytes(answer == null ? "not found" : JsonSerializer.Serialize(answer));
                 ctx.Response.StatusCode = answer == null ? 404 : 200;
                 ctx.Response.ContentType = "application/json";
-                ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                ctx.Response.Close();
+                // a client that left, or a stop, ends only this answer
+                try { ctx.Response.OutputStream.Write(bytes, 0, bytes.Length); ctx.Response.Close(); } catch (Exception) { }
             }
         }
 

@@ -20,7 +20,6 @@ public class Everyplay
     public static bool IsRecording { get; private set; }
     public static bool IsPaused { get; private set; }
     public static readonly Dictionary<string, object> Metadata = new Dictionary<string, object>();
-    public static readonly Everyplay SharedInstance = new Everyplay();
 
     static int thumbnailWidth;
     static int thumbnails;
@@ -62,6 +61,4 @@ public class Everyplay
     {
         successCallback(new Texture2D(thumbnailWidth, thumbnailWidth * 3 / 4));
     }
-
-    public void FaceCamSetMonitorAudioLevels(bool enabled) { }
 }
