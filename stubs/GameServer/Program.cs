@@ -57,21 +57,27 @@ namespace GameServer
             {
                 HttpListenerContext ctx;
                 try { ctx = listener.GetContext(); } catch (Exception) { return; }
-                string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
-                Dictionary<string, string> f = new Dictionary<string, string>();
-                foreach (string pair in body.Split('&', StringSplitOptions.RemoveEmptyEntries))
-                {
-                    string[] kv = pair.Split('=', 2);
-                    f[WebUtility.UrlDecode(kv[0])] = kv.Length > 1 ? WebUtility.UrlDecode(kv[1]) : string.Empty;
-                }
-                object answer;
-                lock (this) answer = Answer(ctx.Request.Url.Segments.Last(), f);
-                byte[] bytes = Encoding.UTF8.GetBytes(answer == null ? "not found" : JsonSerializer.Serialize(answer));
-                ctx.Response.StatusCode = answer == null ? 404 : 200;
-                ctx.Response.ContentType = "application/json";
                 // a client that left, or a stop, ends only this answer
-                try { ctx.Response.OutputStream.Write(bytes, 0, bytes.Length); ctx.Response.Close(); } catch (Exception) { }
+                try { Handle(ctx); } catch (Exception) { }
             }
+        }
+
+        private void Handle(HttpListenerContext ctx)
+        {
+            string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
+            Dictionary<string, string> f = new Dictionary<string, string>();
+            foreach (string pair in body.Split('&', StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] kv = pair.Split('=', 2);
+                f[WebUtility.UrlDecode(kv[0])] = kv.Length > 1 ? WebUtility.UrlDecode(kv[1]) : string.Empty;
+            }
+            object answer;
+            lock (this) answer = Answer(ctx.Request.Url.Segments.Last(), f);
+            byte[] bytes = Encoding.UTF8.GetBytes(answer == null ? "not found" : JsonSerializer.Serialize(answer));
+            ctx.Response.StatusCode = answer == null ? 404 : 200;
+            ctx.Response.ContentType = "application/json";
+            ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            ctx.Response.Close();
         }
 
         private static string Get(Dictionary<string, string> f, string key) { return f.TryGetValue(key, out string v) ? v : string.Empty; }
