@@ -53,8 +53,7 @@ public class AlertController : MonoBehaviour {
         // received at 1000 and checked at 4000 leaves 600.
         double diff = (AlertAlert.time_end + AlertAlert.now_relative_seconds) - AlertManager.getNowSecondRelative();
         Debug.Log("diff = " + diff);
-        int bb = (int)diff;
-        Debug.Log("bb = " + bb);
+        Debug.Log("bb = " + (int)diff);
         // Exactly zero remaining counts as ended.
         if (diff > 0) {
             return false;
@@ -124,8 +123,7 @@ public class AlertController : MonoBehaviour {
         double diff = (AlertAlert.time_end + AlertAlert.now_relative_seconds) - AlertManager.getNowSecondRelative();
         // The cast truncates toward zero, so a value below one second shows 0, and the result goes
         // negative after the end.
-        int showvariable = (int)diff;
-        return showvariable;
+        return (int)diff;
     }
 
     public static void addScores(int scores) {

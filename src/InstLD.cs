@@ -124,8 +124,6 @@ public class InstLD : MonoBehaviour
                             int ccount = 0;
                             foreach (KeyValuePair<string, object> pair91 in dict91)
                             {
-                                var buf = pair91.Value.ToString();
-
                                 switch (pair91.Key)
                                 {
 
@@ -193,8 +191,6 @@ public class InstLD : MonoBehaviour
                             int idid = 0;
                             foreach (KeyValuePair<string, object> pair91 in dict91)
                             {
-                                
-                                var buf = pair91.Value.ToString();
 
                                 switch (pair91.Key)
                                 {
@@ -423,16 +419,12 @@ public class InstLD : MonoBehaviour
                             {
                                 object dict90 = dict[GPO_FROM_SERVER_KEY];
 
-                                var ui = (Dictionary<string, object>)dict90;
-
-                                    var dict91 = (Dictionary<string, object>)ui;
+                                    var dict91 = (Dictionary<string, object>)dict90;
 
                                     int prize_id = 0;
                                     int ccount = 0;
                                     foreach (KeyValuePair<string, object> pair91 in dict91)
                                     {
-                                        var buf = pair91.Value.ToString();
-
                                         switch (pair91.Key)
                                         {
 
@@ -478,8 +470,6 @@ public class InstLD : MonoBehaviour
                                         LdData.Player myPlayer = new LdData.Player();
                                         foreach (KeyValuePair<string, object> pair1890 in dict4515)
                                         {
-                                            var buf9090 = pair1890.Value.ToString();
-
                                             switch (pair1890.Key)
                                             {
 
@@ -511,9 +501,8 @@ public class InstLD : MonoBehaviour
 
                                             }
                                         }
-                                        int buf_position = i98;
                                         listPlayers.Add(myPlayer);
-                                        buf_players.Add(buf_position, myPlayer);
+                                        buf_players.Add(i98, myPlayer);
                                     }
 
                                     for (var i98 = 0; i98 < listPlayers.Count; i98 += 1)

@@ -96,18 +96,17 @@ public class InstStat : MonoBehaviour
         string confirm_string = serverConnector.md5GetUserId();
 
         form.AddField("hsh", confirm_string);
-        string stype_user = type_user;
 
         form.AddField("ha2", "kz515");
         form.AddField("un", user_name);
         form.AddField("uh", confirm_string);
         form.AddField("ua", "y");
-        form.AddField("ta", stype_user);
+        form.AddField("ta", type_user);
         form.AddField("tg", Indexer.getFunTime().ToString());
-        form.AddField("st", getPrefS("STAGE").ToString());
+        form.AddField("st", getPrefS("STAGE"));
         form.AddField("sc", GameEnvironment.Scores.ToString());
         form.AddField("rn", GameEnvironment.Rank.ToString());
-        form.AddField("hc", getPrefS("equipedM").ToString());
+        form.AddField("hc", getPrefS("equipedM"));
         form.AddField("ppu", LoginMailManager.getUserTypePay().ToString());
         form.AddField("mn", GameEnvironment.Coins);
         WWW www = new WWW(url, form);

@@ -187,11 +187,10 @@ public class Ldrd : MonoBehaviour {
 		
 		string url = serverConnector.serverUrl + "onlysvrdsconnect.php";
 		Debug.Log ("isFalse: "+is_false);
-		int sc_d=scores;
 		string kPass=string.Empty;
 		using (MD5 md5Hash1 = MD5.Create())
 		{
-			string passKey=GetMd5Hash(md5Hash1, LoginMailManager.key_serv_pass+sc_d+"SALT_PLACEHOLDER");
+			string passKey=GetMd5Hash(md5Hash1, LoginMailManager.key_serv_pass+scores+"SALT_PLACEHOLDER");
 			kPass=passKey.Substring(0, 12);
 		}
 		Debug.Log ("SendPass computed");
@@ -205,7 +204,7 @@ public class Ldrd : MonoBehaviour {
 			form.AddField("vem", LoginMailManager.uemail);
 			form.AddField("vun", LoginMailManager.uname);
 			form.AddField("vha", LoginMailManager.upass);
-			form.AddField("usc", sc_d);
+			form.AddField("usc", scores);
 			form.AddField("vui", serverConnector.getUserId());
 			form.AddField("vpv", LoginMailManager.TTYPE);
 			form.AddField("isa", "y");
@@ -222,7 +221,7 @@ public class Ldrd : MonoBehaviour {
 			WWWForm form2 = new WWWForm();
 			form2.AddField("tp", "ln2");
 			form2.AddField("ha", "FORM_KEY_PLACEHOLDER");
-			form2.AddField("usc", sc_d);
+			form2.AddField("usc", scores);
 			form2.AddField("vui", serverConnector.getUserId());
 			Debug.Log ("vui log:"+serverConnector.getUserId());
 			Debug.Log ("NOT Login   ---   ");
@@ -248,11 +247,10 @@ public class Ldrd : MonoBehaviour {
 		
 		string url = serverConnector.serverUrl + "rdsconnect.php";
 		Debug.Log ("isFalse: "+is_false);
-		int sc_d=scores;
 		string kPass=string.Empty;
 		using (MD5 md5Hash1 = MD5.Create())
 		{
-			string passKey=GetMd5Hash(md5Hash1, LoginMailManager.key_serv_pass+sc_d+"SALT_PLACEHOLDER");
+			string passKey=GetMd5Hash(md5Hash1, LoginMailManager.key_serv_pass+scores+"SALT_PLACEHOLDER");
 			kPass=passKey.Substring(0, 12);
 		}
 		Debug.Log ("SendPass computed");
@@ -265,7 +263,7 @@ public class Ldrd : MonoBehaviour {
 			form.AddField("vem", LoginMailManager.uemail);
 			form.AddField("vun", LoginMailManager.uname);
 			form.AddField("vha", LoginMailManager.upass);
-			form.AddField("usc", sc_d);
+			form.AddField("usc", scores);
 			form.AddField("vui", serverConnector.getUserId());
 			form.AddField("vpv", LoginMailManager.TTYPE);
 			form.AddField("isa", "y");
@@ -283,7 +281,7 @@ public class Ldrd : MonoBehaviour {
 			WWWForm form2 = new WWWForm();
 			form2.AddField("tp", "ln2");
 			form2.AddField("ha", "FORM_KEY_PLACEHOLDER");
-			form2.AddField("usc", sc_d);
+			form2.AddField("usc", scores);
 			form2.AddField("vui", serverConnector.getUserId());
 			Debug.Log ("vui log:"+serverConnector.getUserId());
 			form2.AddField("vpv", LoginMailManager.TTYPE);
@@ -362,9 +360,8 @@ public class Ldrd : MonoBehaviour {
 								
 							}
 						}
-						int buf_position=i;
 						listPlayers.Add(myPlayer);
-						buf_players.Add(buf_position, myPlayer);
+						buf_players.Add(i, myPlayer);
 						
 					}
 					LDManager.addPlayers(buf_players);
@@ -482,9 +479,8 @@ public class Ldrd : MonoBehaviour {
 							
 							Debug.Log ("\nWWW int: "+buf_int);
 						}
-						int buf_position=i;
 						listPlayers.Add(myPlayer);
-						buf_players.Add(buf_position, myPlayer);
+						buf_players.Add(i, myPlayer);
 						
 					}
 					LDManager.addPlayers(buf_players);

@@ -187,7 +187,7 @@ public class Respawn : MonoBehaviour
 
 			_move._messages[_move._messages.Count - 1].message[0] = "NextPath";
 			_move._messages[_move._messages.Count - 1].type[0] = MessageOptions.ValueType.Object;
-			_move._messages[_move._messages.Count - 1].obj[0] = ((Respawn)this);
+			_move._messages[_move._messages.Count - 1].obj[0] = this;
 		}
 
 		return _go;
@@ -225,9 +225,9 @@ public class Respawn : MonoBehaviour
 				// The Survival level loads its NPCs from a separate Resources folder. The prefab
 				// is looked up by the slot child's name.
 				if (Application.loadedLevelName == "Survival")
-					_ePref = (GameObject)Resources.Load<GameObject>("NPC/SURVIVAL NPC/" + _name);
+					_ePref = Resources.Load<GameObject>("NPC/SURVIVAL NPC/" + _name);
 				else
-					_ePref = (GameObject)Resources.Load<GameObject>("NPC/" + _name);
+					_ePref = Resources.Load<GameObject>("NPC/" + _name);
 
 				if (!_ePref)
 					Debug.Log(_name + " не найден. Респаун " + this.name + " винг " + go.name);

@@ -47,7 +47,7 @@ public class ShowDialog : MonoBehaviour
         if (RepInfo != null && RepInfo.Show && !RepInfo.DontShow)
         {
             RepInfo.Show = false;
-            GameObject go = Instantiate(RepInfo.Pref) as GameObject;
+            GameObject go = Instantiate(RepInfo.Pref);
             UI_ShowDialog SD = go.GetComponent<UI_ShowDialog>();
             SD.Replica = RepInfo;
             SD.NoIncoming = NoIncoming;

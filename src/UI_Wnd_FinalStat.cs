@@ -75,7 +75,7 @@ public class UI_Wnd_FinalStat : MonoBehaviour
     // Создаем окно из префаба
     public static void Instantiate()
     {
-        GameObject Pref = GameObject.Instantiate(GameGUI.Instance.FinalStat) as GameObject;
+        GameObject Pref = GameObject.Instantiate(GameGUI.Instance.FinalStat);
         Pref.transform.SetParent(GameGUI.Instance.transform);
         Pref.GetComponent<Canvas>().worldCamera = GameGUI.Instance.UICamera;
     }
@@ -170,10 +170,10 @@ public class UI_Wnd_FinalStat : MonoBehaviour
             Social.ReportScore(GameEnvironment.Scores + StageEnviroment.Scores, "SW_Story_Scores", null);
         }
 
-        // 3. Обновление значения поля Coins
+        // Обновление значения поля Coins
         Coins.text = StageEnviroment.Coins.ToString();
 
-        // 4. Обновление значения поля Score
+        // Обновление значения поля Score
         Score.text = StageEnviroment.Scores.ToString();
 
         int lastScor = GameEnvironment.LoadInt(_stage.Id + _stage.type.ToString() + "_LastScore");
@@ -223,19 +223,19 @@ public class UI_Wnd_FinalStat : MonoBehaviour
         {
             FlurryMain.sendLoseLevel((int)StageEnviroment.Time, _stage.idx, ship);
         }
-        // 8. Передаем количество энергии, потраченной на миссию
+        // Передаем количество энергии, потраченной на миссию
         Energy.text = _stage.EnergyCost.ToString("00");
 
-        // 9. Название миссии
+        // Название миссии
         Title.text = GameEnvironment.GetTextValue(_stage.Title);
 
-        // 10. Номер миссии
+        // Номер миссии
         Nom.text = StageEnviroment.Current.Number;
         MissionTab.Type = _stage.type;
         MissionTab.UpdateMissionInfo(_stage);
-        // 12. Количество заработанных ползунков
+        // Количество заработанных ползунков
         StarCount = _stage.MissionsProgress();
-        // 13. Заполнение области-шкалы
+        // Заполнение области-шкалы
         ProgressStars(StarCount);
 
         CurRank = GameEnvironment.Rank;
@@ -356,11 +356,10 @@ public class UI_Wnd_FinalStat : MonoBehaviour
         }
         isShowCounter = true;
         float time = 0;
-        float Progress = ProgressCountersTime;
-        while (time < Progress)
+        while (time < ProgressCountersTime)
         {
             time += Time.unscaledDeltaTime;
-            Txt.text = ((int)Mathf.Lerp(0, count, time / Progress)).ToString();
+            Txt.text = ((int)Mathf.Lerp(0, count, time / ProgressCountersTime)).ToString();
             yield return null;
         }
 
@@ -401,7 +400,7 @@ public class UI_Wnd_FinalStat : MonoBehaviour
             UpdStgMiss = false;
         }
         float StartAmount = Mission.Progress.fillAmount;
-        float EndAmount = Mathf.Min(1, ((float)Mission.Mission.Progress / (float)Mission.Mission.Count));
+        float EndAmount = Mathf.Min(1, (float)Mission.Mission.Progress / Mission.Mission.Count);
 
         if (EndAmount - StartAmount < 0.01f)
         {
@@ -439,7 +438,7 @@ public class UI_Wnd_FinalStat : MonoBehaviour
         }
         if (Mission.Progress.fillAmount == 1)
         {
-            GameObject Complete = Instantiate(GameEnvironment.DataBase.CompletePref) as GameObject;
+            GameObject Complete = Instantiate(GameEnvironment.DataBase.CompletePref);
             Complete.transform.SetParent(Mission.Progress.transform.parent.parent);
             Complete.transform.SetAsLastSibling();
             Complete.transform.localPosition = Mission.Progress.transform.parent.localPosition;
@@ -448,7 +447,7 @@ public class UI_Wnd_FinalStat : MonoBehaviour
             yield return new WaitForUnscaledSeconds(0.5f);
 
             Transform mis = Mission.Progress.transform.parent;
-            GameObject go = GameObject.Instantiate(GameEnvironment.DataBase.NoMissionPref) as GameObject;
+            GameObject go = GameObject.Instantiate(GameEnvironment.DataBase.NoMissionPref);
             go.transform.parent = mis.parent.parent;
             go.transform.position = mis.parent.position;
             go.transform.localScale = Vector3.one;
@@ -582,7 +581,7 @@ public class UI_Wnd_FinalStat : MonoBehaviour
         }
         Anim.SetBool("Open", true);
         StageEnviroment.Current = null;
-        // 21. Если мы не в меню, загружаем уровень MainMenu
+        // Если мы не в меню, загружаем уровень MainMenu
         if (MainGUI.Instance == null)
             yield return Application.LoadLevelAsync(0);
         Destroy(GameGUI.Instance.gameObject);
