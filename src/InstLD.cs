@@ -51,8 +51,8 @@ public class InstLD : MonoBehaviour
     {
 
         LDController.onLoadLDFromServer += new LDController.loadLDFromServer(loadDanFromServer);
-        LDController.onGetPrizeFromServer += new LDController.delegGetPrizeFromServer(getPrizeSErver);
-        serverConnectorLogin.onLoginCopmletedLog += new serverConnectorLogin.loginCopmleted(getPrizeSeNoneDateServer);
+        LDController.onGetPrizeFromServer += new LDController.delegGetPrizeFromServer(getPrizeFromServer);
+        serverConnectorLogin.onLoginCopmletedLog += new serverConnectorLogin.loginCopmleted(getPrizeNoneDateFromServer);
 
     }
 
@@ -60,9 +60,9 @@ public class InstLD : MonoBehaviour
     {
 
         LDController.onLoadLDFromServer -= new LDController.loadLDFromServer(loadDanFromServer);
-        LDController.onGetPrizeFromServer -= new LDController.delegGetPrizeFromServer(getPrizeSErver);
+        LDController.onGetPrizeFromServer -= new LDController.delegGetPrizeFromServer(getPrizeFromServer);
 
-        serverConnectorLogin.onLoginCopmletedLog -= new serverConnectorLogin.loginCopmleted(getPrizeSeNoneDateServer);
+        serverConnectorLogin.onLoginCopmletedLog -= new serverConnectorLogin.loginCopmleted(getPrizeNoneDateFromServer);
 
     }
 
@@ -108,28 +108,26 @@ public class InstLD : MonoBehaviour
                         string time_end =  dict[TIME_END_FROM_SERVER].ToString();
                         
                         //--------------------------------------PRIZES-------------------------
-                        object dict90 = dict[PRIZES_FROM_SERVER];
+                        var prize_list = (List<object>)dict[PRIZES_FROM_SERVER];
 
-                        var ui = (List<object>)dict90;
-
-                        int kk = 0;
-                        for (var i = 0; i < ui.Count; i += 1)
+                        int index = 0;
+                        for (var i = 0; i < prize_list.Count; i += 1)
                         {
 
-                            var dict91 = (Dictionary<string, object>)ui[i];
+                            var prize_dict = (Dictionary<string, object>)prize_list[i];
 
                             int idid = 0;
                             int topplace =0;
                             int lastplace =0;
                             int ccount = 0;
-                            foreach (KeyValuePair<string, object> pair91 in dict91)
+                            foreach (KeyValuePair<string, object> pair in prize_dict)
                             {
-                                switch (pair91.Key)
+                                switch (pair.Key)
                                 {
 
                                     case PRIZES_FROM_SERVER_ID:
                                         {
-                                            idid = Convert.ToInt32(pair91.Value.ToString());
+                                            idid = Convert.ToInt32(pair.Value.ToString());
 
                                             break;
 
@@ -140,21 +138,21 @@ public class InstLD : MonoBehaviour
 
                                     case PRIZES_FROM_SERVER_TPL:
                                         {
-                                            topplace = Convert.ToInt32(pair91.Value.ToString());
+                                            topplace = Convert.ToInt32(pair.Value.ToString());
                                             
                                             break;
 
                                         }
                                     case PRIZES_FROM_SERVER_LPL:
                                         {
-                                            lastplace = Convert.ToInt32(pair91.Value.ToString());
+                                            lastplace = Convert.ToInt32(pair.Value.ToString());
                                             
                                             break;
                                         }
                                     case PRIZES_FROM_SERVER_COUNTS:
                                         {
 
-                                            ccount = Convert.ToInt32(pair91.Value.ToString());
+                                            ccount = Convert.ToInt32(pair.Value.ToString());
 
                                             break;
 
@@ -171,33 +169,31 @@ public class InstLD : MonoBehaviour
                                 buf_prize.lastplace = lastplace;
 
                                 buf_prize.ccount = ccount;
-                                for_prezents.Add(kk, buf_prize);
-                                kk += 1;
+                                for_prezents.Add(index, buf_prize);
+                                index += 1;
                             }
 
                         }
                         //--------------------------------------TROPHY-------------------------
 
-                        dict90 = dict[TROPHY_FROM_SERVER];
+                        var trophy_list = (List<object>)dict[TROPHY_FROM_SERVER];
 
-                        var t_ui = (List<object>)dict90;
-
-                        kk = 0;
-                        for (var i = 0; i < t_ui.Count; i += 1)
+                        index = 0;
+                        for (var i = 0; i < trophy_list.Count; i += 1)
                         {
 
-                            var dict91 = (Dictionary<string, object>)t_ui[i];
+                            var trophy_dict = (Dictionary<string, object>)trophy_list[i];
 
                             int idid = 0;
-                            foreach (KeyValuePair<string, object> pair91 in dict91)
+                            foreach (KeyValuePair<string, object> pair in trophy_dict)
                             {
 
-                                switch (pair91.Key)
+                                switch (pair.Key)
                                 {
 
                                     case PRIZES_FROM_SERVER_ID:
                                         {
-                                            idid = Convert.ToInt32(pair91.Value.ToString());
+                                            idid = Convert.ToInt32(pair.Value.ToString());
 
                                             break;
 
@@ -211,11 +207,11 @@ public class InstLD : MonoBehaviour
 
                             if (idid > 0)
                             {
-                                Trophy buf_prize = new Trophy();
-                                buf_prize.idid = idid;
+                                Trophy buf_trophy = new Trophy();
+                                buf_trophy.idid = idid;
                                
-                                for_trophy.Add(kk, buf_prize);
-                                kk += 1;
+                                for_trophy.Add(index, buf_trophy);
+                                index += 1;
                             }
                            
 
@@ -270,7 +266,7 @@ public class InstLD : MonoBehaviour
         LDController.successAns(time_end,for_prezents,for_trophy);
     }
 
-    private void getPrizeSeNoneDateServer(string answer)
+    private void getPrizeNoneDateFromServer(string answer)
     {
         if (answer.Equals(SCRS_FROM_SERVER_SUCC_VAL))
         {
@@ -313,7 +309,7 @@ public class InstLD : MonoBehaviour
 
 
 
-    private void getPrizeSErver(string ddate,int rank, bool is_only_top10)
+    private void getPrizeFromServer(string ddate,int rank, bool is_only_top10)
     {
 
         Debug.Log("  r - "+rank+ "  ddate - "+ ddate +"  i10 - "+is_only_top10);
@@ -370,7 +366,7 @@ public class InstLD : MonoBehaviour
 
         yield return www;
 
-        string ddhuhu = String.Empty;
+        string ddate = String.Empty;
         if (www.error == null)
         {
             Dictionary<string, object> dict = www.data.dictionaryFromJson();
@@ -393,7 +389,7 @@ public class InstLD : MonoBehaviour
                             if (dict.ContainsKey(PRIZES_FROM_SERVER_DD))
                             {
 
-                                ddhuhu = dict[PRIZES_FROM_SERVER_DD].ToString();
+                                ddate = dict[PRIZES_FROM_SERVER_DD].ToString();
 
                             }
 
@@ -409,30 +405,28 @@ public class InstLD : MonoBehaviour
                             //------------DELETE------
                             if(dict.ContainsKey(PRIZES_DEL_SERVER) && dict[PRIZES_DEL_SERVER].Equals(PRIZES_DEL_SERVER_SUCC_VAL))
                             {
-                                Debug.Log("PIZADDDDD="+ddhuhu);
-                                LDManager.delFromHistory(ddhuhu);
+                                Debug.Log("PIZADDDDD="+ddate);
+                                LDManager.delFromHistory(ddate);
                                 LDManager.SaveLD();
                             }
                             //----------------------
 
                             if (dict.ContainsKey(GPO_FROM_SERVER_KEY))
                             {
-                                object dict90 = dict[GPO_FROM_SERVER_KEY];
-
-                                    var dict91 = (Dictionary<string, object>)dict90;
+                                    var gpo_dict = (Dictionary<string, object>)dict[GPO_FROM_SERVER_KEY];
 
                                     int prize_id = 0;
                                     int ccount = 0;
-                                    foreach (KeyValuePair<string, object> pair91 in dict91)
+                                    foreach (KeyValuePair<string, object> pair in gpo_dict)
                                     {
-                                        switch (pair91.Key)
+                                        switch (pair.Key)
                                         {
 
                                             case GPO_FROM_SERVER_PRIZES_KEY:
                                             case GPO_FROM_SERVER_PRIZES_II_KEY:
                                             case GPO_FROM_SERVER_PRIZES_II_KEY2:
                                                 {
-                                                    prize_id = Convert.ToInt32(pair91.Value.ToString());
+                                                    prize_id = Convert.ToInt32(pair.Value.ToString());
                                                     break;
                                             }
 
@@ -442,7 +436,7 @@ public class InstLD : MonoBehaviour
                                             case GPO_FROM_SERVER_CCPRIZES_KEY2:
                                                 {
 
-                                                    ccount = Convert.ToInt32(pair91.Value.ToString());
+                                                    ccount = Convert.ToInt32(pair.Value.ToString());
 
                                                     break;
 
@@ -454,30 +448,28 @@ public class InstLD : MonoBehaviour
                                 // NGH list
                                 if (dict.ContainsKey(NGH_FROM_SERVER_KEY))
                                 {
-                                    object dict288 = dict[NGH_FROM_SERVER_KEY];
-                                    
-                                    var ui_ngh = (List<object>)dict288;
+                                    var ngh_list = (List<object>)dict[NGH_FROM_SERVER_KEY];
                                     Dictionary<int, LdData.Player> buf_players = new Dictionary<int, LdData.Player>();
-                                    if (ui_ngh == null)
+                                    if (ngh_list == null)
                                     {
                                         Debug.Log("\n -----------------------KKKKKKKKKKKKKKKK--------------- ");
                                         sendPrizesFailed();
                                         yield break;
                                     }
-                                    for (var i98 = 0; i98 < ui_ngh.Count; i98 += 1)
+                                    for (var i = 0; i < ngh_list.Count; i += 1)
                                     {
-                                        var dict4515 = (Dictionary<string, object>)ui_ngh[i98];
+                                        var player_dict = (Dictionary<string, object>)ngh_list[i];
                                         LdData.Player myPlayer = new LdData.Player();
-                                        foreach (KeyValuePair<string, object> pair1890 in dict4515)
+                                        foreach (KeyValuePair<string, object> player_pair in player_dict)
                                         {
-                                            switch (pair1890.Key)
+                                            switch (player_pair.Key)
                                             {
 
                                                 case "sc":
                                                     {
 
-                                                        Debug.Log("\nMint: " + pair1890.Value.ToString());
-                                                        myPlayer.setScore(pair1890.Value.ToString());
+                                                        Debug.Log("\nMint: " + player_pair.Value.ToString());
+                                                        myPlayer.setScore(player_pair.Value.ToString());
                                                         break;
 
 
@@ -485,42 +477,42 @@ public class InstLD : MonoBehaviour
                                                     }
                                                 case "nm":
                                                     {
-                                                        myPlayer.setUname(pair1890.Value.ToString());
+                                                        myPlayer.setUname(player_pair.Value.ToString());
                                                         break;
                                                     }
                                                 case "rt":
                                                     {
-                                                        myPlayer.setRating(pair1890.Value.ToString());
+                                                        myPlayer.setRating(player_pair.Value.ToString());
                                                         break;
                                                     }
                                                 case "rg":
                                                     {
-                                                        myPlayer.setRang(pair1890.Value.ToString());
+                                                        myPlayer.setRang(player_pair.Value.ToString());
                                                         break;
                                                     }
 
                                             }
                                         }
                                         listPlayers.Add(myPlayer);
-                                        buf_players.Add(i98, myPlayer);
+                                        buf_players.Add(i, myPlayer);
                                     }
 
-                                    for (var i98 = 0; i98 < listPlayers.Count; i98 += 1)
+                                    for (var i = 0; i < listPlayers.Count; i += 1)
                                     {
-                                        LdData.Player buf_pl = listPlayers[i98];
-                                        Debug.Log("\n LPname  "+i98+": "+buf_pl.getUname()+" -  LPscore: "+buf_pl.getScore()+" -  LPrating: "+buf_pl.getRating()+" LPrang: "+buf_pl.getRang());
+                                        LdData.Player buf_pl = listPlayers[i];
+                                        Debug.Log("\n LPname  "+i+": "+buf_pl.getUname()+" -  LPscore: "+buf_pl.getScore()+" -  LPrating: "+buf_pl.getRating()+" LPrang: "+buf_pl.getRang());
 
                                     }
 
                                     if (ccount > 0 &&  prize_id > 0 &&
-                                        !ddhuhu.Equals(String.Empty))
+                                        !ddate.Equals(String.Empty))
                                         {
                                         Debug.Log("prz: " + prize_id + "  ;  cc: " + ccount);
-                                        sendPrizesSuccess(prize_id,ccount,ddhuhu,g_rank,listPlayers);
+                                        sendPrizesSuccess(prize_id,ccount,ddate,g_rank,listPlayers);
                                     }
                                     else
                                     {
-                                        sendPrizesSuccess(0, 0, ddhuhu, g_rank, listPlayers);
+                                        sendPrizesSuccess(0, 0, ddate, g_rank, listPlayers);
                                     }
                                 }
                                 else

@@ -122,8 +122,8 @@ public class InstStat : MonoBehaviour
     {
 
         yield return www;
-        string huhu = String.Empty;
-        string huhu2 = String.Empty;
+        string reg_answer = String.Empty;
+        string today_answer = String.Empty;
         if (www.error == null)
         {
             Debug.Log("hh = " + www);
@@ -134,12 +134,12 @@ public class InstStat : MonoBehaviour
                 if (dict.ContainsKey("irg"))
                 {
 
-                    huhu = dict["irg"].ToString();
+                    reg_answer = dict["irg"].ToString();
 
                 }
                 if (dict.ContainsKey("itd"))
                 {
-                    huhu2 = dict["itd"].ToString();
+                    today_answer = dict["itd"].ToString();
 
                 }
 
@@ -147,12 +147,12 @@ public class InstStat : MonoBehaviour
 
 
 
-                if (huhu == "y")
+                if (reg_answer == "y")
                 {
                     dic_str.Add(KEY_REG, "1");
                 }
 
-                if (huhu2 == "y")
+                if (today_answer == "y")
                 {
                     dic_str.Add(KEY_TODAY, DateTime.Now.ToString("yyyyMMdd"));
                 }
@@ -196,13 +196,12 @@ public class InstStat : MonoBehaviour
 
         string url = serverConnector.serverUrl + "test.php";
         WWWForm form = new WWWForm();
-        SerializeLD wto_s = LDManager.getLDLDToJson();
-        String ttwo_s = string.Empty;
+        SerializeLD ld_save = LDManager.getLDLDToJson();
         form.AddField("idid", 5);
 
 
 
-        form.AddField("ldobj", ttwo_s);
+        form.AddField("ldobj", string.Empty);
 
         WWW www = new WWW(url, form);
         StartCoroutine(WaitForTest(www));

@@ -183,7 +183,7 @@ public class Ldrd : MonoBehaviour {
 	void loadSaveOnlyFromServer(int scores, bool is_false)
 	{
 		is_false=(scores == 0)?true:is_false;
-		string hackBlat= (is_false)  ? "y"  : "n";
+		string is_hack= (is_false)  ? "y"  : "n";
 		
 		string url = serverConnector.serverUrl + "onlysvrdsconnect.php";
 		Debug.Log ("isFalse: "+is_false);
@@ -209,7 +209,7 @@ public class Ldrd : MonoBehaviour {
 			form.AddField("vpv", LoginMailManager.TTYPE);
 			form.AddField("isa", "y");
 
-			form.AddField("ish", hackBlat);
+			form.AddField("ish", is_hack);
 			form.AddField("kp", kPass);
 			
 			WWW www = new WWW(url, form);
@@ -228,12 +228,12 @@ public class Ldrd : MonoBehaviour {
 			form2.AddField("vpv", LoginMailManager.TTYPE);
 			form2.AddField("isa", "n");
 
-			form2.AddField("ish", hackBlat);
+			form2.AddField("ish", is_hack);
 			form2.AddField("kp", kPass);
 			
 			form2.AddField("vun", string.Empty);
 			form2.AddField("vha", string.Empty);
-			Debug.Log("HHACK BLAT: "+hackBlat);
+			Debug.Log("HHACK BLAT: "+is_hack);
 			WWW www  = new WWW(url, form2);
 			StartCoroutine(WaitForSaveOnlyAnswer(www));
 			
@@ -243,7 +243,7 @@ public class Ldrd : MonoBehaviour {
 	void loadDanFromServer(int scores, bool is_false)
 	{
 		is_false=(scores == 0)?true:is_false;
-		string hackBlat= (is_false)  ? "y"  : "n";
+		string is_hack= (is_false)  ? "y"  : "n";
 		
 		string url = serverConnector.serverUrl + "rdsconnect.php";
 		Debug.Log ("isFalse: "+is_false);
@@ -268,7 +268,7 @@ public class Ldrd : MonoBehaviour {
 			form.AddField("vpv", LoginMailManager.TTYPE);
 			form.AddField("isa", "y");
 
-			form.AddField("ish", hackBlat);
+			form.AddField("ish", is_hack);
 			Debug.Log ("Login   -B--   ");
 			form.AddField("kp", kPass);
 
@@ -287,7 +287,7 @@ public class Ldrd : MonoBehaviour {
 			form2.AddField("vpv", LoginMailManager.TTYPE);
 			form2.AddField("isa", "n");
 
-			form2.AddField("ish", hackBlat);
+			form2.AddField("ish", is_hack);
 			form2.AddField("kp", kPass);
 			
 			form2.AddField("vun", string.Empty);
@@ -331,31 +331,30 @@ public class Ldrd : MonoBehaviour {
 						reload_ld=LDManager.isNotLDLDTodayDate(dict["dd"].ToString(), true);
 					}
 
-					object dict90=dict["us"];
-					List<object> oo=(List<object>)dict90;
+					List<object> users=(List<object>)dict["us"];
 					Dictionary <int, LdData.Player> buf_players=new Dictionary<int, LdData.Player>();
-					for(int i=0;i<oo.Count;i++)
+					for(int i=0;i<users.Count;i++)
 					{
 						
 						
-						Dictionary<string, object> dict91=(Dictionary<string, object>)oo[i];
+						Dictionary<string, object> user_dict=(Dictionary<string, object>)users[i];
 						LdData.Player myPlayer=new LdData.Player();
-						foreach (KeyValuePair<string, object> item4 in dict91) 
+						foreach (KeyValuePair<string, object> pair in user_dict) 
 						{
-							switch(item4.Key)
+							switch(pair.Key)
 							{
 							case "sc":
-								Debug.Log ("\nMint: "+item4.Value.ToString());
-								myPlayer.setScore(item4.Value.ToString());
+								Debug.Log ("\nMint: "+pair.Value.ToString());
+								myPlayer.setScore(pair.Value.ToString());
 								break;
 							case "nm":
-								myPlayer.setUname(item4.Value.ToString());
+								myPlayer.setUname(pair.Value.ToString());
 								break;
 							case "rt":
-								myPlayer.setRating(item4.Value.ToString());
+								myPlayer.setRating(pair.Value.ToString());
 								break;
 							case "rg":
-								myPlayer.setRang(item4.Value.ToString());
+								myPlayer.setRang(pair.Value.ToString());
 								break;
 								
 							}
@@ -448,31 +447,30 @@ public class Ldrd : MonoBehaviour {
 				if (dict.ContainsKey ("us"))
 				{
 					bool reload_ld=false;
-					object dict90=dict["us"];
-					List<object> oo=(List<object>)dict90;
+					List<object> users=(List<object>)dict["us"];
 					Dictionary <int, LdData.Player> buf_players=new Dictionary<int, LdData.Player>();
-					for(int i=0;i<oo.Count;i++)
+					for(int i=0;i<users.Count;i++)
 					{
 						
 						
-						Dictionary<string, object> dict91=(Dictionary<string, object>)oo[i];
+						Dictionary<string, object> user_dict=(Dictionary<string, object>)users[i];
 						LdData.Player myPlayer=new LdData.Player();
-						foreach (KeyValuePair<string, object> item4 in dict91) 
+						foreach (KeyValuePair<string, object> pair in user_dict) 
 						{
-							switch(item4.Key)
+							switch(pair.Key)
 							{
 							case "sc":
-								Debug.Log ("\nMint: "+item4.Value.ToString());
-								myPlayer.setScore(item4.Value.ToString());
+								Debug.Log ("\nMint: "+pair.Value.ToString());
+								myPlayer.setScore(pair.Value.ToString());
 								break;
 							case "nm":
-								myPlayer.setUname(item4.Value.ToString());
+								myPlayer.setUname(pair.Value.ToString());
 								break;
 							case "rt":
-								myPlayer.setRating(item4.Value.ToString());
+								myPlayer.setRating(pair.Value.ToString());
 								break;
 							case "rg":
-								myPlayer.setRang(item4.Value.ToString());
+								myPlayer.setRang(pair.Value.ToString());
 								break;
 								
 							}
@@ -540,24 +538,24 @@ public class Ldrd : MonoBehaviour {
 		yield return www;
 		if (www.error == null)
 		{
-			string rett=string.Empty;
-			int scorf=-1;
+			string res=string.Empty;
+			int scores=-1;
 			Dictionary<string, object> dict = www.data.dictionaryFromJson();
 			
 			if(dict.ContainsKey ("res"))
 			{
-				rett=dict["res"].ToString();
+				res=dict["res"].ToString();
 			}
 			
 			if(dict.ContainsKey ("sc"))
 			{
-				scorf=Convert.ToInt32(dict["sc"].ToString());
+				scores=Convert.ToInt32(dict["sc"].ToString());
 			}
 			
 			
 			
 			
-			Debug.Log ("\n huhu = "+rett);
+			Debug.Log ("\n huhu = "+res);
 			bool reload_ld=false;
 			if(dict.ContainsKey ("dd"))
 			{
@@ -566,9 +564,9 @@ public class Ldrd : MonoBehaviour {
 				LDManager.addHistoryHistory(dict["dd"].ToString());
 				LDManager.SaveLD();
 			}
-			if(rett == "y")
+			if(res == "y")
 			{
-				this.savedOnlySuccess(scorf);
+				this.savedOnlySuccess(scores);
 			}
 			else
 			{
