@@ -21,8 +21,8 @@ public static class Program
     public static int Main(string[] args)
     {
         AlertController.onLoadAlertFromServer += (alert, scores) => AlertController.getAlertById(1, "3600", new Dictionary<int, Prize> {
-            { 0, new Prize { idid = 1, cost_scores = 100, path = "Prizes/1", ccount = 5 } },
-            { 1, new Prize { idid = 2, cost_scores = 300, path = "Prizes/2", ccount = 1 } },
+            { 0, new Prize { id = 1, cost_scores = 100, path = "Prizes/1", count = 5 } },
+            { 1, new Prize { id = 2, cost_scores = 300, path = "Prizes/2", count = 1 } },
         });
         AlertController.onSendAlertScores += (alert, scores, prize) => Debug.Log("Scores handed over: event " + alert + " scores " + scores + " prize " + prize);
         Action alertPanel = () => new GameObject("Alert").AddComponent<AlertController>();

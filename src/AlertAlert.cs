@@ -35,19 +35,19 @@ public class AlertAlert
 	/// </summary>
 	public static double now_relative_seconds = -1;
 
-	public static int idid = -1;
+	public static int id = -1;
 
 	public static int scores = 0;
 
 	public static bool is_first_upd = true;
 
-	public static int numnum = 0;
+	public static int prize_count = 0;
 }
 
 [Serializable]
 public class SerializeAlert {
 	private int scores = 0;
-	private int numnum = 0;
+	private int prize_count = 0;
 	
 	private Dictionary<int, Prize> s_stairs;
 	
@@ -58,7 +58,7 @@ public class SerializeAlert {
 	
 	private double time_end = -1;
 	
-	private int idid = -1;
+	private int id = -1;
 	
 	private double now_relative_seconds = -1;
 
@@ -71,11 +71,11 @@ public class SerializeAlert {
         s_stairs = AlertAlert.stairs;
         s_prev_index_stair = AlertAlert.prev_index_stair;
         time_end = AlertAlert.time_end;
-        idid = AlertAlert.idid;
+        id = AlertAlert.id;
         now_relative_seconds = AlertAlert.now_relative_seconds;
         scores = AlertAlert.scores;
 		is_first_upd = AlertAlert.is_first_upd;
-		numnum = AlertAlert.numnum;
+		prize_count = AlertAlert.prize_count;
 	}
 
     //deserialize
@@ -85,11 +85,11 @@ public class SerializeAlert {
         AlertAlert.stairs = s_stairs;
         AlertAlert.prev_index_stair = s_prev_index_stair;
         AlertAlert.time_end = time_end;
-        AlertAlert.idid = idid;
+        AlertAlert.id = id;
         AlertAlert.now_relative_seconds = now_relative_seconds;
         AlertAlert.scores = scores;
 		AlertAlert.is_first_upd = is_first_upd;
-		AlertAlert.numnum = numnum;
+		AlertAlert.prize_count = prize_count;
 	}
 
 	/// <summary>
@@ -98,12 +98,12 @@ public class SerializeAlert {
 	/// </summary>
 	public void writeTo(BinaryWriter writer) {
 		writer.Write(scores);
-		writer.Write(numnum);
+		writer.Write(prize_count);
 		writeString(writer, s_name);
 		writeString(writer, s_description);
 		writer.Write(s_prev_index_stair);
 		writer.Write(time_end);
-		writer.Write(idid);
+		writer.Write(id);
 		writer.Write(now_relative_seconds);
 		writer.Write(is_first_upd);
 		// A count of -1 marks a null dictionary, so readFrom can restore null rather than an empty
@@ -116,11 +116,11 @@ public class SerializeAlert {
 				// trip.
 				writer.Write(kvp.Value != null);
 				if (kvp.Value != null) {
-					writer.Write(kvp.Value.idid);
+					writer.Write(kvp.Value.id);
 					writer.Write(kvp.Value.cost_scores);
 					writeString(writer, kvp.Value.name);
 					writeString(writer, kvp.Value.path);
-					writer.Write(kvp.Value.ccount);
+					writer.Write(kvp.Value.count);
 				}
 			}
 		}
@@ -128,12 +128,12 @@ public class SerializeAlert {
 
 	public void readFrom(BinaryReader reader) {
 		scores = reader.ReadInt32();
-		numnum = reader.ReadInt32();
+		prize_count = reader.ReadInt32();
 		s_name = readString(reader);
 		s_description = readString(reader);
 		s_prev_index_stair = reader.ReadInt32();
 		time_end = reader.ReadDouble();
-		idid = reader.ReadInt32();
+		id = reader.ReadInt32();
 		now_relative_seconds = reader.ReadDouble();
 		is_first_upd = reader.ReadBoolean();
 		// A negative count restores a null dictionary; stair lookups in AlertManager then throw
@@ -147,11 +147,11 @@ public class SerializeAlert {
 				Prize p = null;
 				if (reader.ReadBoolean()) {
 					p = new Prize();
-					p.idid = reader.ReadInt32();
+					p.id = reader.ReadInt32();
 					p.cost_scores = reader.ReadInt32();
 					p.name = readString(reader);
 					p.path = readString(reader);
-					p.ccount = reader.ReadInt32();
+					p.count = reader.ReadInt32();
 				}
 				s_stairs[key] = p;
 			}

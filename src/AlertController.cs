@@ -45,7 +45,7 @@ public class AlertController : MonoBehaviour {
 
     private static bool isEndTimeBegan() {
         Debug.Log("time_end = " + AlertAlert.time_end);
-        Debug.Log("idid = " + AlertAlert.idid);
+        Debug.Log("idid = " + AlertAlert.id);
         Debug.Log("now_relative_seconds = " + AlertAlert.now_relative_seconds);
         Debug.Log("getNowSecondRelative = " + AlertManager.getNowSecondRelative());
 
@@ -64,7 +64,7 @@ public class AlertController : MonoBehaviour {
     public static void getAlertById(int alert_id, string time_end, Dictionary<int, Prize> for_prezents) {
         LangManager.initLang();
 
-        AlertAlert.idid = alert_id;
+        AlertAlert.id = alert_id;
         AlertAlert.name = AlertManager.getAlertName(alert_id);
         AlertAlert.description = AlertManager.getAlertDescription(alert_id);
 
@@ -95,9 +95,9 @@ public class AlertController : MonoBehaviour {
             Debug.Log("NOU INYRTER)");
 
             int prize_id;
-		    int ccount;
-            if (AlertManager.isSendPrize(out prize_id, out ccount)) {
-                addPrizes(prize_id, ccount);
+		    int count;
+            if (AlertManager.isSendPrize(out prize_id, out count)) {
+                addPrizes(prize_id, count);
                 successScoresAns();
             }
         }
@@ -131,12 +131,12 @@ public class AlertController : MonoBehaviour {
         AlertManager.SaveAlert();
     }
 
-    public static void addPrizes(int prize_id, int ccount) {
-        Debug.Log("ADD PRZ: id:: " + prize_id + " ccount:: " + ccount);
+    public static void addPrizes(int prize_id, int count) {
+        Debug.Log("ADD PRZ: id:: " + prize_id + " ccount:: " + count);
         
         // Moving to the next stair is what stops the same prize from being granted twice.
         AlertAlert.prev_index_stair++;
-        AlertAlert.numnum++;
+        AlertAlert.prize_count++;
         AlertManager.SaveAlert();
     }
 
@@ -185,7 +185,7 @@ public class AlertController : MonoBehaviour {
         GUILayout.Space(35);
         if (GUILayout.Button("ShowAlert"))
         {
-            Debug.Log("idid: " + AlertAlert.idid + " tim: " + AlertAlert.time_end + " scores: " + AlertAlert.scores + " relat seconds: " + AlertAlert.now_relative_seconds + " prevStairs: " + AlertAlert.prev_index_stair + " isfupd: " + AlertAlert.is_first_upd);
+            Debug.Log("idid: " + AlertAlert.id + " tim: " + AlertAlert.time_end + " scores: " + AlertAlert.scores + " relat seconds: " + AlertAlert.now_relative_seconds + " prevStairs: " + AlertAlert.prev_index_stair + " isfupd: " + AlertAlert.is_first_upd);
         }
     }
 }

@@ -27,9 +27,9 @@ public class AlertManager : MonoBehaviour {
 
     
 
-    private static string getNameById(int idid) {
-        if (alerts_ids.ContainsKey(idid)) {
-            return alerts_ids[idid];
+    private static string getNameById(int id) {
+        if (alerts_ids.ContainsKey(id)) {
+            return alerts_ids[id];
         }
         return string.Empty;
     }
@@ -82,9 +82,9 @@ public class AlertManager : MonoBehaviour {
         return false;
     }
 
-    public static bool isSendPrize(out int prize_id, out int ccount) {
+    public static bool isSendPrize(out int prize_id, out int count) {
         prize_id = -1;
-        ccount = -1;
+        count = -1;
 
         // Throws if stairs is null, for example after loading a file that stored no stairs.
         if (AlertAlert.stairs.Count <= 0) {
@@ -102,8 +102,8 @@ public class AlertManager : MonoBehaviour {
         int scores = getScores();
 
         if (scores >= AlertAlert.stairs[next_index_stair].cost_scores) {
-            prize_id = AlertAlert.stairs[next_index_stair].idid;
-            ccount = AlertAlert.stairs[next_index_stair].ccount;
+            prize_id = AlertAlert.stairs[next_index_stair].id;
+            count = AlertAlert.stairs[next_index_stair].count;
             Debug.Log("SP---------ZZXXZ");
             return true;
         }
@@ -154,10 +154,10 @@ public class AlertManager : MonoBehaviour {
         AlertAlert.description = string.Empty;
         AlertAlert.time_end = -1;
         AlertAlert.now_relative_seconds = -1;
-        AlertAlert.idid = -1;
+        AlertAlert.id = -1;
         AlertAlert.scores = 0;
 		AlertAlert.is_first_upd = true;
-		AlertAlert.numnum = 0;
+		AlertAlert.prize_count = 0;
         SaveAlert();
 
         // Reloads the just-written defaults as a round trip through the save file.
@@ -181,10 +181,10 @@ public class AlertManager : MonoBehaviour {
     }
 
     public static int getCurAlert() {
-        return AlertAlert.idid;
+        return AlertAlert.id;
     }
 
-    public static int getNumnum() {
-        return AlertAlert.numnum;
+    public static int getPrizeCount() {
+        return AlertAlert.prize_count;
     }
 }

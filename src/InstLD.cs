@@ -116,10 +116,10 @@ public class InstLD : MonoBehaviour
 
                             var prize_dict = (Dictionary<string, object>)prize_list[i];
 
-                            int idid = 0;
+                            int id = 0;
                             int topplace =0;
                             int lastplace =0;
-                            int ccount = 0;
+                            int count = 0;
                             foreach (KeyValuePair<string, object> pair in prize_dict)
                             {
                                 switch (pair.Key)
@@ -127,7 +127,7 @@ public class InstLD : MonoBehaviour
 
                                     case PRIZES_FROM_SERVER_ID:
                                         {
-                                            idid = Convert.ToInt32(pair.Value.ToString());
+                                            id = Convert.ToInt32(pair.Value.ToString());
 
                                             break;
 
@@ -152,7 +152,7 @@ public class InstLD : MonoBehaviour
                                     case PRIZES_FROM_SERVER_COUNTS:
                                         {
 
-                                            ccount = Convert.ToInt32(pair.Value.ToString());
+                                            count = Convert.ToInt32(pair.Value.ToString());
 
                                             break;
 
@@ -161,14 +161,14 @@ public class InstLD : MonoBehaviour
                                 }
                             }
 
-                            if (idid > 0)
+                            if (id > 0)
                             {
                                 PrizeLD buf_prize = new PrizeLD();
-                                buf_prize.idid = idid;
+                                buf_prize.id = id;
                                 buf_prize.topplace = topplace;
                                 buf_prize.lastplace = lastplace;
 
-                                buf_prize.ccount = ccount;
+                                buf_prize.count = count;
                                 for_prezents.Add(index, buf_prize);
                                 index += 1;
                             }
@@ -184,7 +184,7 @@ public class InstLD : MonoBehaviour
 
                             var trophy_dict = (Dictionary<string, object>)trophy_list[i];
 
-                            int idid = 0;
+                            int id = 0;
                             foreach (KeyValuePair<string, object> pair in trophy_dict)
                             {
 
@@ -193,7 +193,7 @@ public class InstLD : MonoBehaviour
 
                                     case PRIZES_FROM_SERVER_ID:
                                         {
-                                            idid = Convert.ToInt32(pair.Value.ToString());
+                                            id = Convert.ToInt32(pair.Value.ToString());
 
                                             break;
 
@@ -205,10 +205,10 @@ public class InstLD : MonoBehaviour
                                 }
                             }
 
-                            if (idid > 0)
+                            if (id > 0)
                             {
                                 Trophy buf_trophy = new Trophy();
-                                buf_trophy.idid = idid;
+                                buf_trophy.id = id;
                                
                                 for_trophy.Add(index, buf_trophy);
                                 index += 1;
@@ -416,7 +416,7 @@ public class InstLD : MonoBehaviour
                                     var gpo_dict = (Dictionary<string, object>)dict[GPO_FROM_SERVER_KEY];
 
                                     int prize_id = 0;
-                                    int ccount = 0;
+                                    int count = 0;
                                     foreach (KeyValuePair<string, object> pair in gpo_dict)
                                     {
                                         switch (pair.Key)
@@ -436,7 +436,7 @@ public class InstLD : MonoBehaviour
                                             case GPO_FROM_SERVER_CCPRIZES_KEY2:
                                                 {
 
-                                                    ccount = Convert.ToInt32(pair.Value.ToString());
+                                                    count = Convert.ToInt32(pair.Value.ToString());
 
                                                     break;
 
@@ -504,11 +504,11 @@ public class InstLD : MonoBehaviour
 
                                     }
 
-                                    if (ccount > 0 &&  prize_id > 0 &&
+                                    if (count > 0 &&  prize_id > 0 &&
                                         !ddate.Equals(String.Empty))
                                         {
-                                        Debug.Log("prz: " + prize_id + "  ;  cc: " + ccount);
-                                        sendPrizesSuccess(prize_id,ccount,ddate,g_rank,listPlayers);
+                                        Debug.Log("prz: " + prize_id + "  ;  cc: " + count);
+                                        sendPrizesSuccess(prize_id,count,ddate,g_rank,listPlayers);
                                     }
                                     else
                                     {
@@ -561,12 +561,12 @@ public class InstLD : MonoBehaviour
        
     }
 
-    private void sendPrizesSuccess(int prize_id, int ccount,string ddate, int rank, List<LdData.Player> listT10Players)
+    private void sendPrizesSuccess(int prize_id, int count,string ddate, int rank, List<LdData.Player> listT10Players)
     {
         LDController.is_prize_loading = -1;
-        Debug.Log("pr SSWND - " + prize_id + " -- " + ccount +" -- "+ ddate);
+        Debug.Log("pr SSWND - " + prize_id + " -- " + count +" -- "+ ddate);
         LDManager.delFromHistory(ddate);
-        LDController.addPrizes(prize_id,ccount,rank, listT10Players,ddate);
+        LDController.addPrizes(prize_id,count,rank, listT10Players,ddate);
         LDManager.SaveLD();
 
         string url = serverConnector.serverUrl + "zld.php";
@@ -584,7 +584,7 @@ public class InstLD : MonoBehaviour
         }
         form.AddField("vui", serverConnector.getUserId());
         form.AddField("pid", prize_id);
-        form.AddField(PRIZES_FROM_SERVER_COUNTS, ccount);
+        form.AddField(PRIZES_FROM_SERVER_COUNTS, count);
         form.AddField(PRIZES_FROM_SERVER_DD, ddate);
         WWW www = new WWW(url, form);
         StartCoroutine(WaitForToPrizeAnswer(www));

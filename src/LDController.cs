@@ -8,7 +8,7 @@ public class LDController
     public delegate void delegGetPrizeFromServer(string ddate, int rank, bool is_only_top10);
     public static event delegGetPrizeFromServer onGetPrizeFromServer;
 
-    public delegate void addPrizeLDToPlayer(int prize_id, int ccount, int rank, List<LdData.Player> players, string ddate);
+    public delegate void addPrizeLDToPlayer(int prize_id, int count, int rank, List<LdData.Player> players, string ddate);
     public static event addPrizeLDToPlayer onAddPrizeLDToPlayer;
 
     // 1 while the prize of a day is asked, -1 once the answer is in
@@ -52,11 +52,11 @@ public class LDController
     }
 
     // the prize of a day (0 when none) with the user's place and the players around it
-    public static void addPrizes(int prize_id, int ccount, int rank, List<LdData.Player> players, string ddate)
+    public static void addPrizes(int prize_id, int count, int rank, List<LdData.Player> players, string ddate)
     {
         if (onAddPrizeLDToPlayer != null)
         {
-            onAddPrizeLDToPlayer(prize_id, ccount, rank, players, ddate);
+            onAddPrizeLDToPlayer(prize_id, count, rank, players, ddate);
         }
     }
 }

@@ -5,9 +5,9 @@ using LangZone;
 
 [Serializable]
 public class Prize {
-	public int idid;
+	public int id;
 	public int cost_scores;
 	public string name;
 	public string path;
-	public int ccount;
+	public int count;
 }

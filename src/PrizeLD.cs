@@ -1,8 +1,8 @@
-// a prize of the daily board: ccount of item idid for the places topplace to lastplace
+// a prize of the daily board: count of item id for the places topplace to lastplace
 public class PrizeLD
 {
-    public int idid;
+    public int id;
     public int topplace;
     public int lastplace;
-    public int ccount;
+    public int count;
 }

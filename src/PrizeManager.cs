@@ -24,9 +24,9 @@ public class PrizeManager : MonoBehaviour {
 
     
 
-    protected static string getNameById(int idid) {
-        if (prizes_ids.ContainsKey(idid)) {
-            return prizes_ids[idid];
+    protected static string getNameById(int id) {
+        if (prizes_ids.ContainsKey(id)) {
+            return prizes_ids[id];
         }
         return string.Empty;
     }
@@ -58,7 +58,7 @@ public class PrizeManager : MonoBehaviour {
         foreach(KeyValuePair<int, Prize> entry in for_prezents) {
 
             // Only the display name is filled from the id; the path is kept as given.
-            entry.Value.name = getPrizeName(entry.Value.idid);
+            entry.Value.name = getPrizeName(entry.Value.id);
         }
 
         return for_prezents;

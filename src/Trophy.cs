@@ -1,5 +1,5 @@
 // a trophy of the daily board
 public class Trophy
 {
-    public int idid;
+    public int id;
 }

@@ -14,15 +14,15 @@ public class AlertTests : Scene
     private static Dictionary<int, Prize> TwoStairs()
     {
         return new Dictionary<int, Prize> {
-            { 0, new Prize { idid = 1, cost_scores = 100, path = "p1", ccount = 5 } },
-            { 1, new Prize { idid = 2, cost_scores = 300, path = "p2", ccount = 7 } },
+            { 0, new Prize { id = 1, cost_scores = 100, path = "p1", count = 5 } },
+            { 1, new Prize { id = 2, cost_scores = 300, path = "p2", count = 7 } },
         };
     }
 
     // What a new process has before it loads anything: every field the save holds forgotten.
     private static void FreshProcess()
     {
-        AlertAlert.idid = -1;
+        AlertAlert.id = -1;
         AlertAlert.name = string.Empty;
         AlertAlert.description = string.Empty;
         AlertAlert.stairs = null;
@@ -31,7 +31,7 @@ public class AlertTests : Scene
         AlertAlert.now_relative_seconds = -1;
         AlertAlert.scores = 0;
         AlertAlert.is_first_upd = true;
-        AlertAlert.numnum = 0;
+        AlertAlert.prize_count = 0;
     }
 
     private static int Raised(Action act)
@@ -54,7 +54,7 @@ public class AlertTests : Scene
         Assert.Equal("Captain", AlertAlert.stairs[1].name);
         Assert.True(File.Exists(Path.Combine(SaveFolder, "acf545.dat")));
         AlertAlert.prev_index_stair = 0;
-        AlertAlert.numnum = 4;
+        AlertAlert.prize_count = 4;
         AlertAlert.is_first_upd = false;
         AlertController.addScores(120);
         double received = AlertAlert.now_relative_seconds;
@@ -62,8 +62,8 @@ public class AlertTests : Scene
         FreshProcess();
         Assert.Equal(0, Raised(AlertController.initInit));
         Assert.Equal(new object[] { 1, "Ant Bear", "Protect the convoy until it reaches the gate", "p2", 0, 3600.0, received, 120, false, 4 },
-            new object[] { AlertAlert.idid, AlertAlert.name, AlertAlert.description, AlertAlert.stairs[1].path, AlertAlert.prev_index_stair, AlertAlert.time_end,
-                AlertAlert.now_relative_seconds, AlertAlert.scores, AlertAlert.is_first_upd, AlertAlert.numnum });
+            new object[] { AlertAlert.id, AlertAlert.name, AlertAlert.description, AlertAlert.stairs[1].path, AlertAlert.prev_index_stair, AlertAlert.time_end,
+                AlertAlert.now_relative_seconds, AlertAlert.scores, AlertAlert.is_first_upd, AlertAlert.prize_count });
         Assert.InRange(AlertController.getAlertTimeToEnd(), 3598, 3600);
 
         // Exactly at the end counts as ended, and a broken save counts as none.
@@ -85,13 +85,13 @@ public class AlertTests : Scene
 
         AlertController.sendScores();
         Assert.Equal(0, AlertAlert.prev_index_stair);
-        Assert.Equal(1, AlertAlert.numnum);
+        Assert.Equal(1, AlertAlert.prize_count);
         AlertController.sendScores();
         AlertController.sendScores();
         Assert.Equal(1, AlertAlert.prev_index_stair);
         FreshProcess();
         AlertManager.LoadAlert();
-        Assert.Equal(2, AlertAlert.numnum);
+        Assert.Equal(2, AlertAlert.prize_count);
 
         // Past the last stair nothing more is granted.
         int id, count;
@@ -136,10 +136,10 @@ public class AlertTests : Scene
                 press(button);
             FreshProcess();
             press("LoadAlert");
-            Assert.True(AlertAlert.idid == 1 && AlertAlert.scores == 100 && AlertAlert.prev_index_stair == 0 && AlertAlert.numnum == 1);
+            Assert.True(AlertAlert.id == 1 && AlertAlert.scores == 100 && AlertAlert.prev_index_stair == 0 && AlertAlert.prize_count == 1);
             press("SendScores 1220");
             press("ReloadAlert");
-            Assert.Equal(-1, AlertAlert.idid);
+            Assert.Equal(-1, AlertAlert.id);
             asked = Raised(() => press("InitAlert"));
         }
         finally

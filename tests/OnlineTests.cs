@@ -96,8 +96,8 @@ public class OnlineTests : Scene, IDisposable
         Until(() => LDController.is_ld_loading != 1);
         Assert.Equal(0, LDController.is_ld_loading);
         Assert.Equal(DateTime.Today.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss"), LDController.time_end);
-        Assert.Equal(new[] { "1:1-1x3", "2:2-3x2", "3:4-10x1" }, LDController.prizes.Values.Select(p => p.idid + ":" + p.topplace + "-" + p.lastplace + "x" + p.ccount));
-        Assert.Equal(new[] { 1, 2, 3 }, LDController.trophies.Values.Select(t => t.idid));
+        Assert.Equal(new[] { "1:1-1x3", "2:2-3x2", "3:4-10x1" }, LDController.prizes.Values.Select(p => p.id + ":" + p.topplace + "-" + p.lastplace + "x" + p.count));
+        Assert.Equal(new[] { 1, 2, 3 }, LDController.trophies.Values.Select(t => t.id));
 
         Seed("other", "Ann", 900);
         TopScores.sendScores(500, false);
