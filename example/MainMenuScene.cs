@@ -82,8 +82,8 @@ public static class MainMenuScene
     {
         string today = DateTime.Now.ToString("yyyyMMdd");
         TopScores.sendScores(score, false);
-        for (int i = 0; i < 100 && !LDLD.history_rank.ContainsKey(today); i++) { EngineHost.RunFrame(0.05f); Thread.Sleep(20); }
-        if (LDLD.history_rank.ContainsKey(today)) LDController.getPrizeFromServer(today, LDLD.history_rank[today], false);
+        for (int i = 0; i < 100 && !LD.history_rank.ContainsKey(today); i++) { EngineHost.RunFrame(0.05f); Thread.Sleep(20); }
+        if (LD.history_rank.ContainsKey(today)) LDController.getPrizeFromServer(today, LD.history_rank[today], false);
     }
 
     /// <summary>What the menu shows, in one line.</summary>

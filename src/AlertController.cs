@@ -32,7 +32,7 @@ public class AlertController : MonoBehaviour {
     /// <summary>
     /// Asks for an event when no save file can be read, or when the saved event has already ended.
     /// </summary>
-    public static void initInit() {
+    public static void initAlert() {
         if (!AlertManager.LoadAlert())
         {
             delegOnLoadAlertFromServer();
@@ -44,14 +44,14 @@ public class AlertController : MonoBehaviour {
     }
 
     private static bool isEndTimeBegan() {
-        Debug.Log("time_end = " + AlertAlert.time_end);
-        Debug.Log("idid = " + AlertAlert.id);
-        Debug.Log("now_relative_seconds = " + AlertAlert.now_relative_seconds);
+        Debug.Log("time_end = " + Alert.time_end);
+        Debug.Log("idid = " + Alert.id);
+        Debug.Log("now_relative_seconds = " + Alert.now_relative_seconds);
         Debug.Log("getNowSecondRelative = " + AlertManager.getNowSecondRelative());
 
         // Remaining seconds are the end moment minus the current relative time; e.g. time_end 3600
         // received at 1000 and checked at 4000 leaves 600.
-        double diff = (AlertAlert.time_end + AlertAlert.now_relative_seconds) - AlertManager.getNowSecondRelative();
+        double diff = (Alert.time_end + Alert.now_relative_seconds) - AlertManager.getNowSecondRelative();
         Debug.Log("diff = " + diff);
         Debug.Log("bb = " + (int)diff);
         // Exactly zero remaining counts as ended.
@@ -64,16 +64,16 @@ public class AlertController : MonoBehaviour {
     public static void getAlertById(int alert_id, string time_end, Dictionary<int, Prize> for_prezents) {
         LangManager.initLang();
 
-        AlertAlert.id = alert_id;
-        AlertAlert.name = AlertManager.getAlertName(alert_id);
-        AlertAlert.description = AlertManager.getAlertDescription(alert_id);
+        Alert.id = alert_id;
+        Alert.name = AlertManager.getAlertName(alert_id);
+        Alert.description = AlertManager.getAlertDescription(alert_id);
 
-        AlertAlert.stairs = PrizeManager.getStairsByIds(for_prezents);
+        Alert.stairs = PrizeManager.getStairsByIds(for_prezents);
 
         // time_end is parsed as a duration in seconds; a non-numeric string throws before anything
         // is saved.
-        AlertAlert.time_end = System.Convert.ToDouble(time_end);
-        AlertAlert.now_relative_seconds = AlertManager.getNowSecondRelative();
+        Alert.time_end = System.Convert.ToDouble(time_end);
+        Alert.now_relative_seconds = AlertManager.getNowSecondRelative();
 
         AlertManager.SaveAlert();
     }
@@ -120,14 +120,14 @@ public class AlertController : MonoBehaviour {
     // время до конца ивента
     // time to end
     public static int getAlertTimeToEnd() {
-        double diff = (AlertAlert.time_end + AlertAlert.now_relative_seconds) - AlertManager.getNowSecondRelative();
+        double diff = (Alert.time_end + Alert.now_relative_seconds) - AlertManager.getNowSecondRelative();
         // The cast truncates toward zero, so a value below one second shows 0, and the result goes
         // negative after the end.
         return (int)diff;
     }
 
     public static void addScores(int scores) {
-        AlertAlert.scores += scores;
+        Alert.scores += scores;
         AlertManager.SaveAlert();
     }
 
@@ -135,8 +135,8 @@ public class AlertController : MonoBehaviour {
         Debug.Log("ADD PRZ: id:: " + prize_id + " ccount:: " + count);
         
         // Moving to the next stair is what stops the same prize from being granted twice.
-        AlertAlert.prev_index_stair++;
-        AlertAlert.prize_count++;
+        Alert.prev_index_stair++;
+        Alert.prize_count++;
         AlertManager.SaveAlert();
     }
 
@@ -149,7 +149,7 @@ public class AlertController : MonoBehaviour {
         GUILayout.Space(35); 
         if (GUILayout.Button("InitAlert"))
         {
-            initInit();
+            initAlert();
         }
         GUILayout.Space(35);
         if (GUILayout.Button("Add50Scores"))
@@ -185,7 +185,7 @@ public class AlertController : MonoBehaviour {
         GUILayout.Space(35);
         if (GUILayout.Button("ShowAlert"))
         {
-            Debug.Log("idid: " + AlertAlert.id + " tim: " + AlertAlert.time_end + " scores: " + AlertAlert.scores + " relat seconds: " + AlertAlert.now_relative_seconds + " prevStairs: " + AlertAlert.prev_index_stair + " isfupd: " + AlertAlert.is_first_upd);
+            Debug.Log("idid: " + Alert.id + " tim: " + Alert.time_end + " scores: " + Alert.scores + " relat seconds: " + Alert.now_relative_seconds + " prevStairs: " + Alert.prev_index_stair + " isfupd: " + Alert.is_first_upd);
         }
     }
 }

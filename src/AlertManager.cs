@@ -87,23 +87,23 @@ public class AlertManager : MonoBehaviour {
         count = -1;
 
         // Throws if stairs is null, for example after loading a file that stored no stairs.
-        if (AlertAlert.stairs.Count <= 0) {
+        if (Alert.stairs.Count <= 0) {
             return false;    
         }
         // Only the single next stair is checked; a high score still grants only one stair per
         // call.
-        int next_index_stair = AlertAlert.prev_index_stair + 1;
+        int next_index_stair = Alert.prev_index_stair + 1;
 
         // Past the last stair nothing more is granted.
-        if (next_index_stair >= AlertAlert.stairs.Count) {
+        if (next_index_stair >= Alert.stairs.Count) {
             return false;
         }
 
         int scores = getScores();
 
-        if (scores >= AlertAlert.stairs[next_index_stair].cost_scores) {
-            prize_id = AlertAlert.stairs[next_index_stair].id;
-            count = AlertAlert.stairs[next_index_stair].count;
+        if (scores >= Alert.stairs[next_index_stair].cost_scores) {
+            prize_id = Alert.stairs[next_index_stair].id;
+            count = Alert.stairs[next_index_stair].count;
             Debug.Log("SP---------ZZXXZ");
             return true;
         }
@@ -112,18 +112,18 @@ public class AlertManager : MonoBehaviour {
     }
 
     public static bool isSendPrize() {
-        if (AlertAlert.stairs.Count <= 0) {
+        if (Alert.stairs.Count <= 0) {
             return false;    
         }
-        int next_index_stair = AlertAlert.prev_index_stair + 1;
+        int next_index_stair = Alert.prev_index_stair + 1;
 
-        if (next_index_stair >= AlertAlert.stairs.Count) {
+        if (next_index_stair >= Alert.stairs.Count) {
             return false;
         }
 
         int scores = getScores();
 
-        if (scores >= AlertAlert.stairs[next_index_stair].cost_scores) {
+        if (scores >= Alert.stairs[next_index_stair].cost_scores) {
             Debug.Log("SP---------ZZXXZ");
             return true;
         }
@@ -148,16 +148,16 @@ public class AlertManager : MonoBehaviour {
     public static void reloadAlert() {
 
         
-        AlertAlert.prev_index_stair = -1;
-        AlertAlert.stairs = new Dictionary<int, Prize>();
-        AlertAlert.name = string.Empty;
-        AlertAlert.description = string.Empty;
-        AlertAlert.time_end = -1;
-        AlertAlert.now_relative_seconds = -1;
-        AlertAlert.id = -1;
-        AlertAlert.scores = 0;
-		AlertAlert.is_first_upd = true;
-		AlertAlert.prize_count = 0;
+        Alert.prev_index_stair = -1;
+        Alert.stairs = new Dictionary<int, Prize>();
+        Alert.name = string.Empty;
+        Alert.description = string.Empty;
+        Alert.time_end = -1;
+        Alert.now_relative_seconds = -1;
+        Alert.id = -1;
+        Alert.scores = 0;
+		Alert.is_first_upd = true;
+		Alert.prize_count = 0;
         SaveAlert();
 
         // Reloads the just-written defaults as a round trip through the save file.
@@ -165,26 +165,26 @@ public class AlertManager : MonoBehaviour {
     }
 
 	public static bool is_first_upd() {
-		return AlertAlert.is_first_upd;
+		return Alert.is_first_upd;
 	}
 
 	public static void setFirstUpd(bool val) {
-		AlertAlert.is_first_upd = val;
+		Alert.is_first_upd = val;
 	}
 
     public static int getScores() {
-        return AlertAlert.scores;
+        return Alert.scores;
     }
 
     public static void setScores(int int_val) {
-        AlertAlert.scores = int_val;
+        Alert.scores = int_val;
     }
 
     public static int getCurAlert() {
-        return AlertAlert.id;
+        return Alert.id;
     }
 
     public static int getPrizeCount() {
-        return AlertAlert.prize_count;
+        return Alert.prize_count;
     }
 }

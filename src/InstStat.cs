@@ -196,7 +196,7 @@ public class InstStat : MonoBehaviour
 
         string url = serverConnector.serverUrl + "test.php";
         WWWForm form = new WWWForm();
-        SerializeLD ld_save = LDManager.getLDLDToJson();
+        SerializeLD ld_save = LDManager.getLDToJson();
         form.AddField("idid", 5);
 
 

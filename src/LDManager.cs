@@ -22,116 +22,116 @@ public class LDManager
 
     public static void SaveLD()
     {
-        File.WriteAllText(filePath, JsonSerializer.Serialize(getLDLDToJson(), json_options));
+        File.WriteAllText(filePath, JsonSerializer.Serialize(getLDToJson(), json_options));
     }
 
     // reads the board back from its file, an empty board when there is none
     public static void LoadLD()
     {
         SerializeLD s = File.Exists(filePath) ? JsonSerializer.Deserialize<SerializeLD>(File.ReadAllText(filePath), json_options) : new SerializeLD();
-        LDLD.players = s.players;
-        LDLD.scores = s.scores;
-        LDLD.cur_pos_in_dic = s.cur_pos_in_dic;
-        LDLD.cash_scores_time = s.cash_scores_time;
-        LDLD.ld_date = s.ld_date;
-        LDLD.history = s.history;
-        LDLD.history_rank = s.history_rank;
+        LD.players = s.players;
+        LD.scores = s.scores;
+        LD.cur_pos_in_dic = s.cur_pos_in_dic;
+        LD.cash_scores_time = s.cash_scores_time;
+        LD.ld_date = s.ld_date;
+        LD.history = s.history;
+        LD.history_rank = s.history_rank;
     }
 
-    public static SerializeLD getLDLDToJson()
+    public static SerializeLD getLDToJson()
     {
         SerializeLD s = new SerializeLD();
-        s.players = LDLD.players;
-        s.scores = LDLD.scores;
-        s.cur_pos_in_dic = LDLD.cur_pos_in_dic;
-        s.cash_scores_time = LDLD.cash_scores_time;
-        s.ld_date = LDLD.ld_date;
-        s.history = LDLD.history;
-        s.history_rank = LDLD.history_rank;
+        s.players = LD.players;
+        s.scores = LD.scores;
+        s.cur_pos_in_dic = LD.cur_pos_in_dic;
+        s.cash_scores_time = LD.cash_scores_time;
+        s.ld_date = LD.ld_date;
+        s.history = LD.history;
+        s.history_rank = LD.history_rank;
         return s;
     }
 
     public static void delFromHistory(string ddate)
     {
-        LDLD.history.Remove(ddate);
-        LDLD.history_rank.Remove(ddate);
+        LD.history.Remove(ddate);
+        LD.history_rank.Remove(ddate);
     }
 
     // true when the board of the day ddate is not the one kept; is_set makes it the one kept
-    public static bool isNotLDLDTodayDate(string ddate, bool is_set)
+    public static bool isNotLDTodayDate(string ddate, bool is_set)
     {
-        bool is_not = !ddate.Equals(LDLD.ld_date);
+        bool is_not = !ddate.Equals(LD.ld_date);
         if (is_not && is_set)
         {
-            LDLD.ld_date = ddate;
+            LD.ld_date = ddate;
         }
         return is_not;
     }
 
     public static void addPlayers(Dictionary<int, LdData.Player> players)
     {
-        LDLD.players = players;
+        LD.players = players;
     }
 
     public static void setScores(int scores)
     {
-        LDLD.scores = scores;
+        LD.scores = scores;
     }
 
     public static void saveScoresFromDicToMe()
     {
-        if (LDLD.players.ContainsKey(LDLD.cur_pos_in_dic))
+        if (LD.players.ContainsKey(LD.cur_pos_in_dic))
         {
-            LDLD.scores = Convert.ToInt32(LDLD.players[LDLD.cur_pos_in_dic].getScore());
+            LD.scores = Convert.ToInt32(LD.players[LD.cur_pos_in_dic].getScore());
         }
     }
 
     public static void saveYouScoreToDicPlayers()
     {
         LdData.Player me;
-        if (!LDLD.players.TryGetValue(LDLD.cur_pos_in_dic, out me))
+        if (!LD.players.TryGetValue(LD.cur_pos_in_dic, out me))
         {
             me = new LdData.Player();
             me.setUname(LoginMailManager.uname);
-            LDLD.cur_pos_in_dic = LDLD.players.Count;
-            LDLD.players[LDLD.cur_pos_in_dic] = me;
+            LD.cur_pos_in_dic = LD.players.Count;
+            LD.players[LD.cur_pos_in_dic] = me;
         }
-        me.setScore(LDLD.scores.ToString());
+        me.setScore(LD.scores.ToString());
     }
 
     public static void addHistoryRank(string ddate)
     {
-        LDLD.history_rank[ddate] = LDLD.cur_pos_in_dic + 1;
+        LD.history_rank[ddate] = LD.cur_pos_in_dic + 1;
     }
 
     public static void addHistoryHistory(string ddate)
     {
-        if (!LDLD.history.Contains(ddate))
+        if (!LD.history.Contains(ddate))
         {
-            LDLD.history.Add(ddate);
+            LD.history.Add(ddate);
         }
     }
 
     // places the players by score without the server; the user's position follows
     public static void doOfflineRating()
     {
-        LdData.Player me = LDLD.players.ContainsKey(LDLD.cur_pos_in_dic) ? LDLD.players[LDLD.cur_pos_in_dic] : null;
+        LdData.Player me = LD.players.ContainsKey(LD.cur_pos_in_dic) ? LD.players[LD.cur_pos_in_dic] : null;
         List<LdData.Player> sorted = getPlayers().OrderByDescending(p => Convert.ToInt32(p.getScore())).ToList();
-        LDLD.players = new Dictionary<int, LdData.Player>();
+        LD.players = new Dictionary<int, LdData.Player>();
         for (int i = 0; i < sorted.Count; i++)
         {
             sorted[i].setRating((i + 1).ToString());
-            LDLD.players[i] = sorted[i];
+            LD.players[i] = sorted[i];
             if (sorted[i] == me)
             {
-                LDLD.cur_pos_in_dic = i;
+                LD.cur_pos_in_dic = i;
             }
         }
     }
 
     public static void showPlayersConsole()
     {
-        foreach (KeyValuePair<int, LdData.Player> pair in LDLD.players)
+        foreach (KeyValuePair<int, LdData.Player> pair in LD.players)
         {
             Debug.Log("\n LD " + pair.Key + ": " + pair.Value.getUname() + " - " + pair.Value.getScore() + " - " + pair.Value.getRating() + " - " + pair.Value.getRang());
         }
@@ -139,6 +139,6 @@ public class LDManager
 
     public static List<LdData.Player> getPlayers()
     {
-        return LDLD.players.OrderBy(p => p.Key).Select(p => p.Value).ToList();
+        return LD.players.OrderBy(p => p.Key).Select(p => p.Value).ToList();
     }
 }

@@ -328,7 +328,7 @@ public class Ldrd : MonoBehaviour {
 					bool reload_ld=false;
 					if(dict.ContainsKey ("dd"))
 					{
-						reload_ld=LDManager.isNotLDLDTodayDate(dict["dd"].ToString(), true);
+						reload_ld=LDManager.isNotLDTodayDate(dict["dd"].ToString(), true);
 					}
 
 					List<object> users=(List<object>)dict["us"];
@@ -371,12 +371,12 @@ public class Ldrd : MonoBehaviour {
 					
 					if (dict.ContainsKey ("up"))
 					{
-						LDLD.cur_pos_in_dic=Convert.ToInt32(dict["up"].ToString());
+						LD.cur_pos_in_dic=Convert.ToInt32(dict["up"].ToString());
 						LDManager.saveScoresFromDicToMe();
 					}
-					if (LDLD.cash_scores_time == DateTime.MinValue)
+					if (LD.cash_scores_time == DateTime.MinValue)
 					{
-						LDLD.cash_scores_time=DateTime.Now;
+						LD.cash_scores_time=DateTime.Now;
 					}
 					if(dict.ContainsKey ("dd"))
 					{
@@ -484,17 +484,17 @@ public class Ldrd : MonoBehaviour {
 					LDManager.addPlayers(buf_players);
 					if(dict.ContainsKey ("dd"))
 					{
-						reload_ld=LDManager.isNotLDLDTodayDate(dict["dd"].ToString(), true);
+						reload_ld=LDManager.isNotLDTodayDate(dict["dd"].ToString(), true);
 					}
 					
 					if (dict.ContainsKey ("up"))
 					{
-						LDLD.cur_pos_in_dic=Convert.ToInt32(dict["up"].ToString());
+						LD.cur_pos_in_dic=Convert.ToInt32(dict["up"].ToString());
 						LDManager.saveScoresFromDicToMe();
 					}
-					if (LDLD.cash_scores_time == DateTime.MinValue)
+					if (LD.cash_scores_time == DateTime.MinValue)
 					{
-						LDLD.cash_scores_time=DateTime.Now;
+						LD.cash_scores_time=DateTime.Now;
 					}
 					LDManager.SaveLD();
 					
@@ -559,7 +559,7 @@ public class Ldrd : MonoBehaviour {
 			bool reload_ld=false;
 			if(dict.ContainsKey ("dd"))
 			{
-				reload_ld=LDManager.isNotLDLDTodayDate(dict["dd"].ToString(), true);
+				reload_ld=LDManager.isNotLDTodayDate(dict["dd"].ToString(), true);
 				LDManager.addHistoryRank(dict["dd"].ToString());
 				LDManager.addHistoryHistory(dict["dd"].ToString());
 				LDManager.SaveLD();
@@ -635,7 +635,7 @@ public class Ldrd : MonoBehaviour {
 			LDManager.showPlayersConsole();
 		}
 		
-		Ldrd.sendReadOk(LDManager.getPlayers(), LDLD.cur_pos_in_dic, false);
+		Ldrd.sendReadOk(LDManager.getPlayers(), LD.cur_pos_in_dic, false);
 		Debug.Log ("+++++++++++++++++++++++savedOnlySuccess Sc: "+scores);
 	}
 	

@@ -73,7 +73,7 @@ public class MainGUI : MonoBehaviour {
     /// <summary>
     /// Handler is added on each call, so calling this twice would subscribe it twice.
     /// </summary>
-    public static void InitInit() {
+    public static void InitLeaderBoard() {
         UI_Win_LeaderBoard.BoardText = "Leader";
         UI_Win_LeaderBoard.WinText = "Winer";
         LDController.onAddPrizeLDToPlayer += UI_Win_LeaderBoard.onAddPrizeLDToPlayer;
@@ -85,7 +85,7 @@ public class MainGUI : MonoBehaviour {
             Instance = this;
             UI_Wnd_IAP.Instance = IAP_Shop;
             DontDestroyOnLoad(gameObject);
-            InitInit();
+            InitLeaderBoard();
             UI_MailBox.Init();
             // The prefab field is replaced by its live instance so it survives scene loads with
             // the menu.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-// the save form of LDLD
+// the save form of LD
 public class SerializeLD
 {
     public Dictionary<int, LdData.Player> players = new Dictionary<int, LdData.Player>();

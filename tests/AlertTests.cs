@@ -22,16 +22,16 @@ public class AlertTests : Scene
     // What a new process has before it loads anything: every field the save holds forgotten.
     private static void FreshProcess()
     {
-        AlertAlert.id = -1;
-        AlertAlert.name = string.Empty;
-        AlertAlert.description = string.Empty;
-        AlertAlert.stairs = null;
-        AlertAlert.prev_index_stair = -1;
-        AlertAlert.time_end = -1;
-        AlertAlert.now_relative_seconds = -1;
-        AlertAlert.scores = 0;
-        AlertAlert.is_first_upd = true;
-        AlertAlert.prize_count = 0;
+        Alert.id = -1;
+        Alert.name = string.Empty;
+        Alert.description = string.Empty;
+        Alert.stairs = null;
+        Alert.prev_index_stair = -1;
+        Alert.time_end = -1;
+        Alert.now_relative_seconds = -1;
+        Alert.scores = 0;
+        Alert.is_first_upd = true;
+        Alert.prize_count = 0;
     }
 
     private static int Raised(Action act)
@@ -46,32 +46,32 @@ public class AlertTests : Scene
     [Fact]
     public void TimedEventIsKeptAcrossStarts()
     {
-        Assert.Equal(1, Raised(AlertController.initInit));
+        Assert.Equal(1, Raised(AlertController.initAlert));
 
         AlertController.getAlertById(1, "3600", TwoStairs());
-        Assert.Equal("Ant Bear", AlertAlert.name);
-        Assert.Equal("Protect the convoy until it reaches the gate", AlertAlert.description);
-        Assert.Equal("Captain", AlertAlert.stairs[1].name);
+        Assert.Equal("Ant Bear", Alert.name);
+        Assert.Equal("Protect the convoy until it reaches the gate", Alert.description);
+        Assert.Equal("Captain", Alert.stairs[1].name);
         Assert.True(File.Exists(Path.Combine(SaveFolder, "acf545.dat")));
-        AlertAlert.prev_index_stair = 0;
-        AlertAlert.prize_count = 4;
-        AlertAlert.is_first_upd = false;
+        Alert.prev_index_stair = 0;
+        Alert.prize_count = 4;
+        Alert.is_first_upd = false;
         AlertController.addScores(120);
-        double received = AlertAlert.now_relative_seconds;
+        double received = Alert.now_relative_seconds;
 
         FreshProcess();
-        Assert.Equal(0, Raised(AlertController.initInit));
+        Assert.Equal(0, Raised(AlertController.initAlert));
         Assert.Equal(new object[] { 1, "Ant Bear", "Protect the convoy until it reaches the gate", "p2", 0, 3600.0, received, 120, false, 4 },
-            new object[] { AlertAlert.id, AlertAlert.name, AlertAlert.description, AlertAlert.stairs[1].path, AlertAlert.prev_index_stair, AlertAlert.time_end,
-                AlertAlert.now_relative_seconds, AlertAlert.scores, AlertAlert.is_first_upd, AlertAlert.prize_count });
+            new object[] { Alert.id, Alert.name, Alert.description, Alert.stairs[1].path, Alert.prev_index_stair, Alert.time_end,
+                Alert.now_relative_seconds, Alert.scores, Alert.is_first_upd, Alert.prize_count });
         Assert.InRange(AlertController.getAlertTimeToEnd(), 3598, 3600);
 
         // Exactly at the end counts as ended, and a broken save counts as none.
         AlertController.getAlertById(2, "0", TwoStairs());
         FreshProcess();
-        Assert.Equal(1, Raised(AlertController.initInit));
+        Assert.Equal(1, Raised(AlertController.initAlert));
         File.WriteAllBytes(Path.Combine(SaveFolder, "acf545.dat"), new byte[] { 1, 2 });
-        Assert.Equal(1, Raised(AlertController.initInit));
+        Assert.Equal(1, Raised(AlertController.initAlert));
     }
 
     [Fact]
@@ -81,25 +81,25 @@ public class AlertTests : Scene
         AlertController.addScores(350);
         FreshProcess();
         AlertManager.LoadAlert();
-        Assert.Equal(350, AlertAlert.scores);
+        Assert.Equal(350, Alert.scores);
 
         AlertController.sendScores();
-        Assert.Equal(0, AlertAlert.prev_index_stair);
-        Assert.Equal(1, AlertAlert.prize_count);
+        Assert.Equal(0, Alert.prev_index_stair);
+        Assert.Equal(1, Alert.prize_count);
         AlertController.sendScores();
         AlertController.sendScores();
-        Assert.Equal(1, AlertAlert.prev_index_stair);
+        Assert.Equal(1, Alert.prev_index_stair);
         FreshProcess();
         AlertManager.LoadAlert();
-        Assert.Equal(2, AlertAlert.prize_count);
+        Assert.Equal(2, Alert.prize_count);
 
         // Past the last stair nothing more is granted.
         int id, count;
         Assert.False(AlertManager.isSendPrize(out id, out count));
 
         AlertManager.reloadAlert();
-        Assert.Equal(-1, AlertAlert.prev_index_stair);
-        Assert.Empty(AlertAlert.stairs);
+        Assert.Equal(-1, Alert.prev_index_stair);
+        Assert.Empty(Alert.stairs);
         Assert.False(AlertManager.isSendPrize());
     }
 
@@ -114,7 +114,7 @@ public class AlertTests : Scene
         AlertController.onSendAlertScores += handler;
         try { AlertController.sendScores(); } finally { AlertController.onSendAlertScores -= handler; }
         Assert.Equal(new[] { "2/120/True" }, sent);
-        Assert.Equal(-1, AlertAlert.prev_index_stair);
+        Assert.Equal(-1, Alert.prev_index_stair);
     }
 
     [Fact]
@@ -136,10 +136,10 @@ public class AlertTests : Scene
                 press(button);
             FreshProcess();
             press("LoadAlert");
-            Assert.True(AlertAlert.id == 1 && AlertAlert.scores == 100 && AlertAlert.prev_index_stair == 0 && AlertAlert.prize_count == 1);
+            Assert.True(Alert.id == 1 && Alert.scores == 100 && Alert.prev_index_stair == 0 && Alert.prize_count == 1);
             press("SendScores 1220");
             press("ReloadAlert");
-            Assert.Equal(-1, AlertAlert.id);
+            Assert.Equal(-1, Alert.id);
             asked = Raised(() => press("InitAlert"));
         }
         finally
@@ -161,24 +161,24 @@ public class AlertTests : Scene
     {
         foreach (Dictionary<int, Prize> stairs in new[] { null, new Dictionary<int, Prize>(), new Dictionary<int, Prize> { { 0, null } } })
         {
-            AlertAlert.stairs = stairs;
-            AlertAlert.name = null;
-            AlertAlert.description = string.Empty;
+            Alert.stairs = stairs;
+            Alert.name = null;
+            Alert.description = string.Empty;
             MemoryStream data = new MemoryStream();
             SerializeAlert saved = new SerializeAlert();
             saved.getFromStatic();
             saved.writeTo(new BinaryWriter(data));
-            AlertAlert.stairs = TwoStairs();
-            AlertAlert.name = "x";
+            Alert.stairs = TwoStairs();
+            Alert.name = "x";
             data.Position = 0;
             SerializeAlert loaded = new SerializeAlert();
             loaded.readFrom(new BinaryReader(data));
             loaded.setToStatic();
-            Assert.Null(AlertAlert.name);
-            Assert.Equal(string.Empty, AlertAlert.description);
-            if (stairs == null) Assert.Null(AlertAlert.stairs);
-            else Assert.Equal(stairs.Count, AlertAlert.stairs.Count);
+            Assert.Null(Alert.name);
+            Assert.Equal(string.Empty, Alert.description);
+            if (stairs == null) Assert.Null(Alert.stairs);
+            else Assert.Equal(stairs.Count, Alert.stairs.Count);
         }
-        Assert.Null(AlertAlert.stairs[0]);
+        Assert.Null(Alert.stairs[0]);
     }
 }

@@ -102,14 +102,14 @@ public class OnlineTests : Scene, IDisposable
         Seed("other", "Ann", 900);
         TopScores.sendScores(500, false);
         Until(() => boards.Count == 1);
-        Assert.Equal(new[] { Today }, LDLD.history);
-        LDController.getPrizeFromServer(Today, LDLD.history_rank[Today], false);
+        Assert.Equal(new[] { Today }, LD.history);
+        LDController.getPrizeFromServer(Today, LD.history_rank[Today], false);
         Until(() => prizes.Count == 1);
         Assert.Equal(-1, LDController.is_prize_loading);
         Assert.Equal(new object[] { 2, 2, 2 }, prizes[0].Take(3));
         Assert.Equal(new[] { "Ann:900:1", ":500:2" }, ((List<LdData.Player>)prizes[0][3]).Select(p => p.getUname() + ":" + p.getScore() + ":" + p.getRating()));
         LDManager.LoadLD();
-        Assert.Empty(LDLD.history);
+        Assert.Empty(LD.history);
 
         Settle();
         LDController.getPrizeFromServer(Today, 2, false);
@@ -177,11 +177,11 @@ public class OnlineTests : Scene, IDisposable
         Assert.Equal(1, boards[0][1]);
         Assert.Equal(true, boards[0][2]);
         LDManager.LoadLD();
-        Assert.Equal(2, LDLD.players.Count);
-        Assert.Equal(500, LDLD.scores);
-        Assert.Equal(1, LDLD.cur_pos_in_dic);
-        Assert.Equal(Today, LDLD.ld_date);
-        Assert.Equal(2, LDLD.history_rank[Today]);
+        Assert.Equal(2, LD.players.Count);
+        Assert.Equal(500, LD.scores);
+        Assert.Equal(1, LD.cur_pos_in_dic);
+        Assert.Equal(Today, LD.ld_date);
+        Assert.Equal(2, LD.history_rank[Today]);
     }
 
     [Fact]

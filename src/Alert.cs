@@ -7,7 +7,7 @@ using System.IO;
 /// Process-wide state of the current timed event; SerializeAlert copies it to and from the save
 /// file.
 /// </summary>
-public class AlertAlert
+public class Alert
 {
 	public static string name = string.Empty;
 	public static string description = string.Empty;
@@ -66,30 +66,30 @@ public class SerializeAlert {
 
     //serialize
 	public void getFromStatic() {
-        s_name = AlertAlert.name;
-        s_description = AlertAlert.description;
-        s_stairs = AlertAlert.stairs;
-        s_prev_index_stair = AlertAlert.prev_index_stair;
-        time_end = AlertAlert.time_end;
-        id = AlertAlert.id;
-        now_relative_seconds = AlertAlert.now_relative_seconds;
-        scores = AlertAlert.scores;
-		is_first_upd = AlertAlert.is_first_upd;
-		prize_count = AlertAlert.prize_count;
+        s_name = Alert.name;
+        s_description = Alert.description;
+        s_stairs = Alert.stairs;
+        s_prev_index_stair = Alert.prev_index_stair;
+        time_end = Alert.time_end;
+        id = Alert.id;
+        now_relative_seconds = Alert.now_relative_seconds;
+        scores = Alert.scores;
+		is_first_upd = Alert.is_first_upd;
+		prize_count = Alert.prize_count;
 	}
 
     //deserialize
 	public void setToStatic() {
-        AlertAlert.name = s_name;
-        AlertAlert.description = s_description;
-        AlertAlert.stairs = s_stairs;
-        AlertAlert.prev_index_stair = s_prev_index_stair;
-        AlertAlert.time_end = time_end;
-        AlertAlert.id = id;
-        AlertAlert.now_relative_seconds = now_relative_seconds;
-        AlertAlert.scores = scores;
-		AlertAlert.is_first_upd = is_first_upd;
-		AlertAlert.prize_count = prize_count;
+        Alert.name = s_name;
+        Alert.description = s_description;
+        Alert.stairs = s_stairs;
+        Alert.prev_index_stair = s_prev_index_stair;
+        Alert.time_end = time_end;
+        Alert.id = id;
+        Alert.now_relative_seconds = now_relative_seconds;
+        Alert.scores = scores;
+		Alert.is_first_upd = is_first_upd;
+		Alert.prize_count = prize_count;
 	}
 
 	/// <summary>

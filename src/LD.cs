@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 // the daily board's state; LDManager keeps it in a file
-public class LDLD
+public class LD
 {
     public static Dictionary<int, LdData.Player> players = new Dictionary<int, LdData.Player>();
     // the user's own score and position in players (-1: not on the board)
