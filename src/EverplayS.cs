@@ -24,7 +24,7 @@ public class EverplayS : MonoBehaviour {
 
 
         System.Random rand = new System.Random();
-        // Delay for doRandSreen, in whole seconds from 10 to 29.
+        // Delay for doRandScreen, in whole seconds from 10 to 29.
         rand_screen_val = rand.Next(10, 30);
 	}
 
@@ -61,7 +61,7 @@ public class EverplayS : MonoBehaviour {
     }
 
     // Start recording
-    public static void starRecord() {
+    public static void startRecord() {
 
         Everyplay.SetThumbnailWidth(Screen.width);
         // is_record_enable is set even when recording is not supported, so it tracks the request
@@ -106,7 +106,7 @@ public class EverplayS : MonoBehaviour {
     /// Counts down scaled time each frame, so a paused game (timeScale 0) also pauses the
     /// countdown.
     /// </summary>
-    IEnumerator doRandSreen() {
+    IEnumerator doRandScreen() {
         float timer = rand_screen_val;
         while (timer >= 0) {
             yield return 0;
@@ -120,11 +120,11 @@ public class EverplayS : MonoBehaviour {
 
     public void startRandScreenShot() {
         // Started by name so that StopCoroutine with the same name can stop it.
-        StartCoroutine("doRandSreen");
+        StartCoroutine("doRandScreen");
     }
 
     public void stoptRandScreenShot() {
-        StopCoroutine("doRandSreen");
+        StopCoroutine("doRandScreen");
     }
 
     // Update is called once per frame

@@ -239,11 +239,11 @@ public class Respawn : MonoBehaviour
 			_newGO.transform.localPosition=Vector3.zero;
 			_newGO.transform.localRotation=Quaternion.identity;
 
-			NPCControl _npcScr2 = _newGO.GetComponent<NPCControl>();
+			NPCControl _npcScr = _newGO.GetComponent<NPCControl>();
 				// This subscription is how the spawner learns of deaths and removes itself.
-				_npcScr2.OnDie += NPCDie;
+				_npcScr.OnDie += NPCDie;
                 if (Rank>0)
-                    _npcScr2.Rank = Rank;
+                    _npcScr.Rank = Rank;
 				// Destroyed immediately so the old child is already gone when AddNPC reads
 				// GetChild(0), which then returns the replacement.
 				DestroyImmediate(_child);
@@ -252,10 +252,10 @@ public class Respawn : MonoBehaviour
 			{
 				_child.transform.localPosition = Vector3.zero;
 				_child.transform.localRotation = Quaternion.identity;
-				NPCControl _npcScr2 = _child.GetComponent<NPCControl>();
-				_npcScr2.OnDie += NPCDie;
+				NPCControl _npcScr = _child.GetComponent<NPCControl>();
+				_npcScr.OnDie += NPCDie;
                 if (Rank > 0)
-                    _npcScr2.Rank = Rank;
+                    _npcScr.Rank = Rank;
 			}
 		}
 	}

@@ -26,7 +26,7 @@ public class BehavioursTests : Scene
         EverplayS s = new GameObject("rec").AddComponent<EverplayS>();
         EngineHost.RunFrame(0.25f);
         Assert.InRange(EverplayS.rand_screen_val, 10, 29);
-        EverplayS.starRecord();
+        EverplayS.startRecord();
         Assert.True(Everyplay.IsRecording && EverplayS.is_record_enable);
         EverplayS.pauseRecord();
         Assert.True(Everyplay.IsPaused);
@@ -55,7 +55,7 @@ public class BehavioursTests : Scene
     {
         EverplayS s = new GameObject("rec").AddComponent<EverplayS>();
         EngineHost.RunFrame(0.25f);
-        EverplayS.starRecord();
+        EverplayS.startRecord();
         EverplayS.setMeta();
         EverplayS.showRecordWindow();
         s.startRandScreenShot();
@@ -65,7 +65,7 @@ public class BehavioursTests : Scene
         Assert.Empty(Everyplay.Metadata);
 
         Everyplay.Supported = true;
-        EverplayS.starRecord();
+        EverplayS.startRecord();
         s.startRandScreenShot();
         s.stoptRandScreenShot();
         EngineHost.Run(31f, 0.25f);
