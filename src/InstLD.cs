@@ -8,10 +8,6 @@ using Prime31;
 public class InstLD : MonoBehaviour
 {
 
-    public InstLD()
-    {
-    }
-
     const string ALERT_ID_FROM_SERVER = "ui3d";
     const string TROPHY_FROM_SERVER = "tph";
     const string TIME_END_FROM_SERVER = "tmend";

@@ -3,7 +3,4 @@ using UnityEngine;
 
 public class InstPCR : MonoBehaviour
 {
-    public InstPCR()
-    {
-    }
 }

@@ -3,7 +3,4 @@ using UnityEngine;
 
 public class InstSKEvent : MonoBehaviour
 {
-    public InstSKEvent()
-    {
-    }
 }

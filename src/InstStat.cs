@@ -11,10 +11,6 @@ using Prime31;
 public class InstStat : MonoBehaviour
 {
 
-    public InstStat()
-    {
-    }
-
     private static string NAME_FILE_OTHER = "zanachka.ini";
     private static string KEY_TODAY = "ktd";
     private static string KEY_REG = "krg";

@@ -11,10 +11,6 @@ using System.ComponentModel;
 [NodeCopyright("Copyright 2012 by veldaNo LLC")]
 public class veldaNo_SetLayerMask : uScriptLogic
 {
-	public veldaNo_SetLayerMask()
-	{
-	}
-	
 	/// <summary>
 	/// Out is always true, so it never depends on what In did.
 	/// </summary>
@@ -41,10 +37,6 @@ public class veldaNo_SetLayerMask : uScriptLogic
 [NodeCopyright("Copyright 2012 by veldaNo LLC")]
 public class veldaNo_GetComponentsLightmapData : uScriptLogic
 {
-	public veldaNo_GetComponentsLightmapData()
-	{
-	}
-	
 	public bool Out
 	{
 		get
@@ -70,10 +62,6 @@ public class veldaNo_GetComponentsLightmapData : uScriptLogic
 [NodeToolTip("Sets a LightmapData to the defined LightmapFar and LightmapNear Texture2D component values.")]
 public class veldaNo_SetComponentsLightmapData : uScriptLogic
 {
-	public veldaNo_SetComponentsLightmapData()
-	{
-	}
-	
 	public bool Out
 	{
 		get
@@ -100,10 +88,6 @@ public class veldaNo_SetComponentsLightmapData : uScriptLogic
 [NodeCopyright("Copyright 2012 by veldaNo LLC")]
 public class veldaNo_SetLightmapData : uScriptLogic
 {
-	public veldaNo_SetLightmapData()
-	{
-	}
-	
 	public bool Out
 	{
 		get
@@ -127,10 +111,6 @@ public class veldaNo_SetLightmapData : uScriptLogic
 [NodeCopyright("Copyright 2012 by veldaNo LLC")]
 public class veldaNo_SetListCollider : uScriptLogic
 {
-	public veldaNo_SetListCollider()
-	{
-	}
-	
 	public bool Out
 	{
 		get
@@ -155,10 +135,6 @@ public class veldaNo_SetListCollider : uScriptLogic
 [NodeCopyright("Copyright 2012 by veldaNo LLC")]
 public class veldaNo_SetListComponent : uScriptLogic
 {
-	public veldaNo_SetListComponent()
-	{
-	}
-	
 	public bool Out
 	{
 		get
@@ -183,10 +159,6 @@ public class veldaNo_SetListComponent : uScriptLogic
 [NodeHelp("")]
 public class veldaNo_ReverseListFloat : uScriptLogic
 {
-	public veldaNo_ReverseListFloat()
-	{
-	}
-	
 	public bool Out
 	{
 		get
@@ -213,10 +185,6 @@ public class veldaNo_ReverseListFloat : uScriptLogic
 [NodeHelp("")]
 public class veldaNo_SortListFloat : uScriptLogic
 {
-	public veldaNo_SortListFloat()
-	{
-	}
-	
 	public bool Out
 	{
 		get
@@ -248,10 +216,6 @@ public class veldaNo_SortListFloat : uScriptLogic
 [NodeAuthor("veldaNo LLC", "http://www.veldano.example")]
 public class veldaNo_IndexOfListGameObject : uScriptLogic
 {
-	public veldaNo_IndexOfListGameObject()
-	{
-	}
-	
 	public bool Out
 	{
 		get
@@ -279,10 +243,6 @@ public class veldaNo_IndexOfListGameObject : uScriptLogic
 [FriendlyNameAttribute("Reverse List (Int)", "Reverses the order of a Int list.")]
 public class veldaNo_ReverseListInt : uScriptLogic
 {
-	public veldaNo_ReverseListInt()
-	{
-	}
-	
 	public bool Out
 	{
 		get
@@ -308,10 +268,6 @@ public class veldaNo_ReverseListInt : uScriptLogic
 [NodeAuthor("veldaNo LLC", "http://www.veldano.example")]
 public class veldaNo_SortListInt : uScriptLogic
 {
-	public veldaNo_SortListInt()
-	{
-	}
-	
 	public bool Out
 	{
 		get
@@ -347,10 +303,6 @@ public class veldaNo_SortListInt : uScriptLogic
 [FriendlyNameAttribute("Modify List (LightmapData)", "Modify a list by adding/removing the specified variable(s), or by emptying it entirely.")]
 public class veldaNo_ModifyListLightmapData : uScriptLogic
 {
-	public veldaNo_ModifyListLightmapData()
-	{
-	}
-	
 	public bool Out
 	{
 		get
@@ -415,10 +367,6 @@ public class veldaNo_ModifyListLightmapData : uScriptLogic
 [NodePath("Actions/Variables/Lists/LightmapData")]
 public class veldaNo_SetListLightmapData : uScriptLogic
 {
-	public veldaNo_SetListLightmapData()
-	{
-	}
-	
 	public bool Out
 	{
 		get
@@ -443,10 +391,6 @@ public class veldaNo_SetListLightmapData : uScriptLogic
 [NodeToolTip("Sets a Material List to the defined value.")]
 public class veldaNo_SetListMaterial : uScriptLogic
 {
-	public veldaNo_SetListMaterial()
-	{
-	}
-	
 	public bool Out
 	{
 		get
@@ -471,10 +415,6 @@ public class veldaNo_SetListMaterial : uScriptLogic
 [NodeCopyright("Copyright 2012 by veldaNo LLC")]
 public class veldaNo_IndexOfListString : uScriptLogic
 {
-	public veldaNo_IndexOfListString()
-	{
-	}
-	
 	public bool Out
 	{
 		get
@@ -500,10 +440,6 @@ public class veldaNo_IndexOfListString : uScriptLogic
 [NodeAuthor("veldaNo LLC", "http://www.veldano.example")]
 public class veldaNo_ReverseListString : uScriptLogic
 {
-	public veldaNo_ReverseListString()
-	{
-	}
-	
 	public bool Out
 	{
 		get
